@@ -1,0 +1,13 @@
+using UnityEngine;
+
+
+
+public class ApplyNotificationService : MonoBehaviour
+{
+    
+
+    void Start()
+    {
+        
+    }
+}

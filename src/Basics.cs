@@ -1,0 +1,19 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class Basics : MonoBehaviour
+{
+    public Transform cubeA;
+    public Transform cubeB;
+
+    void Start()
+    {
+        DOTween.Init(false, true, LogBehaviour.ErrorsOnly);
+
+        // Relative move of cubeA by (-2, 2, 0)
+        cubeA.DOMove(new Vector3(-2, 2, 0), 1).SetRelative().SetLoops(-1, LoopType.Yoyo);
+
+        // It's the same as writing
+        DOTween.To(() => cubeB.position, x => cubeB.position = x, new Vector3(-2, 2, 0), 1).SetRelative().SetLoops(-1, LoopType.Yoyo);
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class baseFood : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

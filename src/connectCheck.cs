@@ -1,0 +1,27 @@
+using UnityEngine;
+
+
+public class connectCheck : MonoBehaviour {
+
+
+
+    void Start()
+    {
+	
+	}
+	
+    void Update()
+    {
+	
+	}
+
+
+    void OnEnable()
+    {
+
+
+        
+    }
+
+   
+}

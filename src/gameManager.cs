@@ -493,7 +493,7 @@ public class gameManager : MonoBehaviour {
 		scriptManager.cookPointManagerScript.Save();
 		scriptManager.hpExecManagerScript.Save();
 		scriptManager.foodStockManagerScript.Save();
-		PlayerPrefs.Flush();
+		PlayerPrefs.Save();
 
 	}
 

@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public class weekManager : MonoBehaviour {
+	public const int WEEK_DAY = 7;
+
 	public enum	DAY{
 		Monday		= 0,
 		Tuesday		= 1,

@@ -131,14 +131,17 @@ namespace StandIn
 		}
 
 		public static IEnumerable<GameObject> Live() { return objects.Where(o => !o.destroyed).ToList(); }
+		/// <summary>The root objects of the loaded scenes (DontDestroyOnLoad first), in the order they were made.</summary>
+		public static IEnumerable<GameObject> Roots() { return objects.Where(o => !o.destroyed && o.transform.parent == null && o.scene != assets).OrderBy(o => o.scene == keep ? 0 : 1).ToList(); }
 
-		internal static GameObject Find(string name)
+		/// <summary>GameObject.Find; with includeInactive, inactive scene objects too (never prefabs).</summary>
+		public static GameObject Find(string name, bool includeInactive = false)
 		{
 			bool rooted = name.StartsWith("/");
 			string[] parts = name.Trim('/').Split('/');
 			foreach (var go in objects)
 			{
-				if (go.destroyed || go.name != parts[parts.Length - 1] || !go.activeInHierarchy) continue;
+				if (go.destroyed || go.name != parts[parts.Length - 1] || (includeInactive ? go.scene == assets : !go.activeInHierarchy)) continue;
 				Transform t = go.transform;
 				bool ok = true;
 				for (int i = parts.Length - 2; i >= 0 && ok; i--)

@@ -41,6 +41,7 @@ namespace Host
 			Exec("hpExecManager", cook.gameObject, cook.addOneTime);
 
 			var game = Go("gameManager").Add<gameManager>();
+			game.money = 500;
 			game.adPresentWeight = new[] { 10, 10, 10 };
 			game.addInfomation = new[] { "STR_SHOP_ITEM_0", "STR_SHOP_ITEM_1", "STR_SHOP_ITEM_2" };
 			game.tosUrl = "https://example.invalid/tos";

@@ -17,6 +17,7 @@ public abstract class Fresh : IDisposable
 	{
 		Engine.Reset();
 		Application.persistentDataPath = saveDir;
+		UnityEngine.Random.InitState(1);
 		Engine.Log = s => { lock (log) log.Add(s); };
 	}
 

@@ -75,7 +75,8 @@ namespace Host
 		// --- the filler ---
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-		/// <summary>Gives every null inspector field of the game's components on these objects a blank object of its type.</summary>
+		/// <summary>Gives every null inspector field of the game's components on these objects a blank object of its
+		/// type; arrays stay as they are, but for their [Serializable] class elements, which Unity's serializer makes.</summary>
 		public static void Fill(IEnumerable<GameObject> objects)
 		{
 			foreach (var go in objects.ToList())
@@ -104,7 +105,7 @@ namespace Host
 			if (type.IsArray)
 			{
 				var a = v as Array ?? Array.CreateInstance(type.GetElementType(), 0);
-				for (int i = 0; i < a.Length; i++)
+				for (int i = 0; i < a.Length && !typeof(Object).IsAssignableFrom(type.GetElementType()); i++)
 				{
 					object e = Blank(type.GetElementType(), a.GetValue(i), name + i, depth + 1);
 					if (e != null) a.SetValue(e, i);

@@ -59,7 +59,7 @@ namespace Host
 			game.recoverInfo = InfoPrefab("recoverInfo", "cook points full");
 
 			var customers = Go("customerManager").Add<customerManager>();
-			customers.paramList = Enumerable.Range(0, 11).Select(i => new customerManager.PARAM()).ToArray();
+			customers.paramList = Enumerable.Range(0, 11).Select(i => new customerManager.PARAM { ID = i }).ToArray();
 			customers.customerFace = Sprites("face", 11);
 			customers.enablePlace = Enumerable.Range(0, 12).Select(i => i < 4).ToArray();
 			customers.customerObject = CustomerPrefab();

@@ -66,9 +66,28 @@ namespace Host
 			for (int i = 0; i < frames && !Engine.QuitRequested; i++) Engine.Step();
 		}
 
+		/// <summary>GameObject.Find; a step written name[i] takes the i-th active object of that name (from 0).</summary>
 		public static GameObject Find(string path)
 		{
-			return Engine.Find(path) ?? throw new ArgumentException("no active object " + path);
+			GameObject found = path.Contains('[') ? Indexed(path) : Engine.Find(path);
+			return found ?? throw new ArgumentException("no active object " + path);
+		}
+
+		static GameObject Indexed(string path)
+		{
+			IEnumerable<GameObject> current = null;
+			foreach (string step in path.Split('/'))
+			{
+				string name = step;
+				int index = -1;
+				int open = step.IndexOf('[');
+				if (open > 0) { name = step.Substring(0, open); index = int.Parse(step.Substring(open + 1).TrimEnd(']')); }
+				var matches = (current == null ? Engine.Live() : current.SelectMany(g => g.transform.Cast<Transform>().Select(t => t.gameObject)))
+					.Where(g => g.name == name && g.activeInHierarchy).ToList();
+				if (index >= 0) matches = index < matches.Count ? new List<GameObject> { matches[index] } : new List<GameObject>();
+				current = matches;
+			}
+			return current.FirstOrDefault();
 		}
 
 		/// <summary>What a UI button's click does: SendMessage(METHOD[, ARG]) on the object, or GameObject.SetActive

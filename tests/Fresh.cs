@@ -24,6 +24,28 @@ public abstract class Fresh : IDisposable
 	protected void Frames(int n) { for (int i = 0; i < n; i++) Engine.Step(); }
 	protected void Seconds(float s) { Frames((int)Math.Round(s / Engine.FrameStep)); }
 
+	/// <summary>A save where the tutorial is done, started through the title into main.</summary>
+	protected Host.Session Main()
+	{
+		PlayerPrefs.SetInt("Help", 1);
+		PlayerPrefs.SetInt("START", 1);
+		PlayerPrefs.Save();
+		var s = new Host.Session(saveDir);
+		foreach (var line in new[] { "wait 4", "call Title Clicked", "wait 1" }) s.Run(line);
+		return s;
+	}
+
+	/// <summary>Runs frames until the condition holds; fails after the given seconds of game time.</summary>
+	protected void Until(Func<bool> condition, float seconds, string what)
+	{
+		for (int i = 0; i < seconds / Engine.FrameStep; i++)
+		{
+			if (condition()) return;
+			Engine.Step();
+		}
+		Assert.Fail("not within " + seconds + " s: " + what);
+	}
+
 	/// <summary>No exception was logged.</summary>
 	protected void Clean() { Assert.DoesNotContain(log, l => l.StartsWith("Exception")); }
 

@@ -41,7 +41,7 @@ namespace Host
 			Exec("hpExecManager", cook.gameObject, cook.addOneTime);
 
 			var game = Go("gameManager").Add<gameManager>();
-			game.money = 500;
+			game.money = 200;
 			game.adPresentWeight = new[] { 10, 10, 10 };
 			game.addInfomation = new[] { "STR_SHOP_ITEM_0", "STR_SHOP_ITEM_1", "STR_SHOP_ITEM_2" };
 			game.tosUrl = "https://example.invalid/tos";
@@ -417,6 +417,7 @@ namespace Host
 		{
 			string name = i == 21 ? "Effe_LevelUP_shop" : i == 22 ? "Effe_LifePoint" : "effect" + i;
 			var e = Prefab(name, false);
+			e.Add<SpriteRenderer>();
 			e.Add<Animator>();
 			if (i == 21 || i == 22) Go(name + "_particle", e.transform).Add<ParticleSystem>();
 			return e;

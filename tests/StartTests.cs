@@ -18,7 +18,7 @@ public class StartTests : Fresh
 		s.Run("call Title Clicked");
 		s.Run("wait 60");
 		Assert.Null(GameObject.Find("Title"));
-		Assert.Equal("500", GameObject.Find("moneyText").GetComponent<Text>().text);
+		Assert.Equal("200", GameObject.Find("moneyText").GetComponent<Text>().text);
 		Assert.Equal("15/15", GameObject.Find("lifeText").GetComponent<Text>().text);
 		Assert.NotNull(GameObject.Find("HelpManager"));
 		Clean();

@@ -29,7 +29,7 @@ public class TutorialTests : Fresh
 		Assert.Equal(13, GameObject.Find("tutorialManager").GetComponent<tutorialManager>().state);
 		Assert.Equal(1, PlayerPrefs.GetInt("Help"));
 		Assert.Equal(1, PlayerPrefs.GetInt("START"));
-		Assert.Equal(500 - 20 + 100, scriptManager.gameManagerScript.money);
+		Assert.Equal(200 - 20 + 100, scriptManager.gameManagerScript.money);
 		Assert.Null(GameObject.Find("tutorialHukidashi"));
 		s.Run("quit");
 		Clean();
@@ -40,7 +40,7 @@ public class TutorialTests : Fresh
 		Assert.Null(GameObject.Find("bgOld"));
 		Assert.Equal(tutorialManager.PROGRESS.NONE, scriptManager.tutorialManagerScript.GetProgress());
 		Assert.NotNull(GameObject.Find("customer(Clone)"));
-		Assert.Equal(580, scriptManager.gameManagerScript.money);
+		Assert.Equal(280, scriptManager.gameManagerScript.money);
 		Clean();
 	}
 }

@@ -50,7 +50,7 @@ namespace Host
 			game.androidStorUrl = "https://example.invalid/store";
 			game.strArr = Enumerable.Range(0, 16).Select(i => "prize" + i).ToArray();
 			game.strArr1 = Enumerable.Range(0, 16).Select(i => "prize text " + i).ToArray();
-			game.shopItem = Enumerable.Range(0, 3).Select(i => { var o = Go("shopItem" + i, null, -250 + i * 60, -200); o.SetActive(false); return o; }).ToArray();
+			game.shopItem = Enumerable.Range(0, 3).Select(i => { var o = Thing("shopItem" + i, -250 + i * 60, -200); o.SetActive(false); return o; }).ToArray();
 			game.ferverPrefab = FeverPrefab();
 			game.coinGeneratePrefab = CoinGeneratePrefab();
 			game.coinObj = CoinPrefab();
@@ -97,8 +97,8 @@ namespace Host
 			info.noSpaceInfo = InfoPrefab("noSpaceInfo", "no space in the stock");
 
 			var build = Go("buildManager").Add<buildManager>();
-			build.buildObj = Enumerable.Range(0, Upgrades).Select(i => Go("build" + i, null, -250 + i * 40, 300)).ToArray();
-			build.objList = Enumerable.Range(0, 5).Select(i => Go("oldFurniture" + i, null, -200 + i * 60, 320)).ToArray();
+			build.buildObj = Enumerable.Range(0, Upgrades).Select(i => Thing("build" + i, -250 + i * 40, 300)).ToArray();
+			build.objList = Enumerable.Range(0, 5).Select(i => Thing("oldFurniture" + i, -200 + i * 60, 320)).ToArray();
 			build.addInfomation = Enumerable.Range(0, Upgrades).Select(i => "STR_BUILD_INFO_" + i).ToArray();
 			build.buildInfo = Enumerable.Range(0, Upgrades).Select(BuildInfo).ToArray();
 			build.buildInfoUI = BuildInfoPrefab();
@@ -120,6 +120,14 @@ namespace Host
 			Go("RemoteConfigManager").Add<Pririmex.Ads.RemoteConfigManager>();
 		}
 
+		/// <summary>A piece of furniture in the restaurant.</summary>
+		static GameObject Thing(string name, float x, float y)
+		{
+			var go = Go(name, null, x, y, -50);
+			go.Add<SpriteRenderer>().sharedMaterial.mainTexture = Tex(name);
+			return go;
+		}
+
 		static void Exec(string name, GameObject target, double span)
 		{
 			var exec = Go(name).Add<ExecManager>();
@@ -133,10 +141,10 @@ namespace Host
 			// id: cost, shop level, prerequisite, seats it opens
 			int[][] table =
 			{
-				new[] { 100, 1, -1, 4, 5 }, new[] { 300, 2, -1, -1, -1 }, new[] { 500, 2, 1, -1, -1 }, new[] { 800, 3, -1, -1, -1 },
-				new[] { 1000, 3, 0, 6, 7 }, new[] { 2000, 4, 3, -1, -1 }, new[] { 1500, 4, 4, 8, 9 }, new[] { 2500, 5, -1, -1, -1 },
-				new[] { 3000, 5, -1, -1, -1 }, new[] { 4000, 6, -1, -1, -1 }, new[] { 5000, 6, 6, 10, 11 }, new[] { 6000, 7, -1, -1, -1 },
-				new[] { 8000, 8, 10, -1, -1 },
+				new[] { 100, 1, -1, 4, 5 }, new[] { 150, 1, -1, -1, -1 }, new[] { 200, 1, 1, -1, -1 }, new[] { 300, 2, -1, -1, -1 },
+				new[] { 400, 2, 0, 6, 7 }, new[] { 600, 3, 3, -1, -1 }, new[] { 800, 3, 4, 8, 9 }, new[] { 1000, 4, -1, -1, -1 },
+				new[] { 1200, 4, -1, -1, -1 }, new[] { 1500, 5, -1, -1, -1 }, new[] { 2000, 5, 6, 10, 11 }, new[] { 2500, 6, -1, -1, -1 },
+				new[] { 3000, 7, 10, -1, -1 },
 			};
 			return new buildManager.BUILD
 			{

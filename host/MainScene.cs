@@ -194,7 +194,7 @@ namespace Host
 			b.sleepAnim = Enumerable.Range(0, 4).Select(i => Tex("bachan_sleep" + i)).ToArray();
 			b.drinkAnim = Enumerable.Range(0, 6).Select(i => Tex("bachan_drink" + i)).ToArray();
 			b.washAnim = Enumerable.Range(0, 7).Select(i => Tex("bachan_wash" + i)).ToArray();
-			b.storyRequest = StoryBubblePrefab("bachanStoryHukidashi");
+			b.storyRequest = StoryBubblePrefab("bachanStoryHukidashi", 60);
 
 			var help = Go("HelpManager");
 			help.Add<HelpManager>().zukanPageMax = 2;
@@ -239,6 +239,7 @@ namespace Host
 
 			Tutorial();
 			Lottery(game);
+			Debug();
 
 			var adIcon = Button("AdIcon", canvas, 260, 300);
 			adIcon.Add<AdIcon>().windowObj = AdWindowPrefab();
@@ -247,6 +248,16 @@ namespace Host
 			Label("Text", cooldown.transform);
 			cooldown.SetActive(false);
 			coinAd.Add<MyAdiconTime>().my_image = cooldown;
+		}
+
+		/// <summary>The debug panel: an open button, and the debug buttons shown while it is open.</summary>
+		static void Debug()
+		{
+			var panel = Ui("DebugKun", canvas, -250, 0);
+			var kun = panel.Add<DebugKun>();
+			kun.openButton = Button("debugOpen", panel.transform);
+			string[] names = { "MoneyMax", "BuildMax", "EventMax", "RyouriMax", "LifeStop", "ShopLvMax", "CustomerFlagON", "Timex1", "Timex10", "Timex60", "Timex300", "Timex600", "MenuClose" };
+			kun.debugButton = names.Select((n, i) => { var b = Button("debug" + n, panel.transform, 0, 250 - 40 * i); b.SetActive(false); return b; }).ToArray();
 		}
 
 		static void Tutorial()
@@ -447,6 +458,7 @@ namespace Host
 			request.Add<foodRequest>().requestObj = obj;
 			bc.foodRequest = request;
 			var payBubble = Prefab("payHukidashi", false);
+			payBubble.Add<SpriteRenderer>();
 			payBubble.Add<pay>();
 			payBubble.Box(0.5f, 0.5f);
 			bc.payRequest = payBubble;
@@ -454,15 +466,17 @@ namespace Host
 			var timer = Prefab("eatTimer");
 			timer.Add<eatTimer>().gauge = Pic("gauge", timer.transform);
 			bc.eatTimerObj = timer;
-			bc.StoryRequest = StoryBubblePrefab("storyHukidashi");
+			bc.StoryRequest = StoryBubblePrefab("storyHukidashi", 0.5f);
 			return c;
 		}
 
-		static GameObject StoryBubblePrefab(string name)
+		/// <summary>A story bubble; its box is scaled by the customer it sits on (a customer is 128 units wide).</summary>
+		static GameObject StoryBubblePrefab(string name, float size)
 		{
 			var s = Prefab(name, false);
+			s.Add<SpriteRenderer>();
 			s.Add<TalkHukidashi>();
-			s.Box(60, 60);
+			s.Box(size, size);
 			return s;
 		}
 

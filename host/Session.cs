@@ -178,6 +178,7 @@ namespace Host
 			if (image != null && image.enabled && image.sprite != null) sb.Append(" [").Append(image.sprite.name).Append(']');
 			var renderer = t.GetComponent<Renderer>();
 			if (renderer != null && renderer.material.mainTexture != null) sb.Append(" {").Append(renderer.material.mainTexture.name).Append('}');
+			if (renderer != null) sb.AppendFormat(CultureInfo.InvariantCulture, " at ({0:0}, {1:0})", t.position.x, t.position.y);
 			var button = t.GetComponent<Button>();
 			if (button != null && !button.interactable) sb.Append(" (not interactable)");
 			sb.AppendLine();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -47,7 +48,7 @@ public abstract class Fresh : IDisposable
 	}
 
 	/// <summary>No exception was logged.</summary>
-	protected void Clean() { Assert.DoesNotContain(log, l => l.StartsWith("Exception")); }
+	protected void Clean() { Assert.Equal("", string.Join("\n", log.Where(l => l.StartsWith("Exception")))); }
 
 	public void Dispose()
 	{

@@ -1,0 +1,114 @@
+using System.Linq;
+using Host;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Stories: opening them, the story bubble and the talk, the main story, the book's pages.</summary>
+public class StoryTests : Fresh
+{
+	[Fact]
+	public void AStoryBubbleOpensTheTalkAndTheCustomerLeaves()
+	{
+		var s = Main();
+		var cm = scriptManager.customerManagerScript;
+		for (int i = 0; i < cm.paramList.Length; i++) cm.paramList[i].canEntry = i == 3;
+		scriptManager.eventDataManagerScript.OnEvent(3, 0);
+		s.Run("call foodWindow SetActive true");
+		s.Run("call foodNode(Clone)[0]/cookButton OnClick");
+		s.Run("call cookWindow(Clone)/cookWindowButton OnClick");
+		Until(() => GameObject.FindWithTag("Customer") != null, 120, "customer 3");
+		cm.spanMin = cm.spanMax = cm.spanTime = 1000;
+		Until(() => GameObject.Find("requestObj(Clone)") != null, 60, "an order");
+		var customer = GameObject.FindWithTag("Customer").GetComponent<baseCustomer>();
+		Assert.Equal(3, customer.param.ID);
+		s.Run("tap requestObj(Clone)");
+		Until(() => GameObject.Find("payHukidashi(Clone)") != null, 30, "the pay bubble");
+		s.Run("tap payHukidashi(Clone)");
+		Assert.Equal(baseCustomer.STATE.STORY, customer.state);
+		s.Run("tap storyHukidashi(Clone)");
+		Assert.NotNull(GameObject.Find("EventManager(Clone)"));
+		Assert.Null(GameObject.Find("EventManager(Clone)/skip"));
+		Assert.Null(GameObject.Find("storyHukidashi(Clone)"));
+		Assert.Equal(baseCustomer.STATE.OUT, customer.state);
+		Assert.True(bachan.isStoryStop);
+		for (int i = 0; i < 10 && GameObject.Find("finishButton(Clone)") == null; i++) { s.Run("call EventManager(Clone) OnClick"); s.Run("wait 0.5"); }
+		s.Run("call finishButton(Clone) OnClick");
+		Assert.Null(GameObject.Find("EventManager(Clone)"));
+		Assert.False(bachan.isStoryStop);
+		Until(() => customer == null, 30, "the customer leaving");
+		Clean();
+	}
+
+	[Fact]
+	public void SatisfactionOpensStoriesInOrderAndWaitsForTheWantedDish()
+	{
+		Main();
+		var cm = scriptManager.customerManagerScript;
+		var events = scriptManager.eventDataManagerScript;
+		int wanted = cm.GetEventFoodID(3, 1);
+		cm.AddSatisfaction(3, cm.GetFavFood(3, 0));
+		Assert.True(events.isOpen(3, 0));
+		Assert.True(events.isNew(3, 0));
+		for (int i = 0; i < 6; i++) cm.AddSatisfaction(3, 63);
+		Assert.Equal(12, cm.GetSatisfaction(3));
+		Assert.False(events.isOpen(3, 1));
+		cm.AddSatisfaction(3, wanted);
+		Assert.True(events.isOpen(3, 1));
+		Assert.False(events.isOpen(3, 2));
+		Assert.Equal(0, events.GetIsNewId(3));
+	}
+
+	[Fact]
+	public void GoldPointsOfOpenedStoriesOpenTheMainStory()
+	{
+		Main();
+		var events = scriptManager.eventDataManagerScript;
+		Assert.False(events.isOpen(10, 0));
+		events.OnEvent(3, 0);
+		Assert.True(events.isOpen(10, 0));
+		Assert.False(events.isOpen(10, 1));
+		events.OnEvent(4, 0);
+		events.OnEvent(5, 0);
+		Assert.True(events.isOpen(10, 1));
+		Assert.False(events.isOpen(10, 2));
+		Frames(1);
+		Assert.NotNull(GameObject.Find("bachan/bachanStoryHukidashi(Clone)"));
+	}
+
+	[Fact]
+	public void TheLastStoryIsTheLastOneWithTalk()
+	{
+		Main();
+		var events = scriptManager.eventDataManagerScript;
+		Assert.Equal(2, events.GetLastEvent(3));
+		Assert.True(events.isLastEvent(3, 2));
+		Assert.False(events.isLastEvent(3, 1));
+		Assert.Equal(13, events.GetLastEvent(10));
+		Assert.True(events.isLastEvent(10, 13));
+	}
+
+	[Fact]
+	public void SwipesTurnTheBookPagesOneAtATime()
+	{
+		var s = Main();
+		s.Run("call zukanWindow SetActive true");
+		var book = GameObject.Find("zukanWindow").GetComponent<zukanWindow>();
+		s.Run("swipe left");
+		Frames(1);
+		Assert.Equal(1, book.nowPage);
+		s.Run("swipe left");
+		s.Run("swipe left");
+		Frames(1);
+		Assert.Equal(2, book.nowPage);
+		s.Run("swipe right");
+		Frames(1);
+		Assert.Equal(1, book.nowPage);
+		Input.SetMouse(new Vector3(300, 500), true, true, false);
+		Frames(1);
+		Input.SetMouse(new Vector3(280, 500), false, false, true);
+		Frames(2);
+		Assert.Equal(1, book.nowPage);
+		Clean();
+	}
+}

@@ -318,9 +318,13 @@ namespace Host
 				var item = Button("shopItem" + i, shop.transform, 0, 200 - 150 * i);
 				var sb = item.Add<shopButton>();
 				sb.button = item.GetComponent<Button>();
-				sb.text = Label("text", item.transform);
-				sb.costText = Label("cost", item.transform, "", 0, -30);
+				sb.text = Label("text", item.transform, new[] { "", "cook points back twice as fast", "double experience", "longer fever" }[i]);
+				sb.costText = Label("cost", item.transform, "120", 0, -30);
 				sb.index = i;
+				var store = item.Add<StoreButton>();
+				store.productId = "shop_item_" + i;
+				store.onPurchaseComplete.AddListener(sb.Buy);
+				store.onPurchaseFailed.AddListener(sb.Cancel);
 			}
 			shop.Add<shop>();
 			shop.SetActive(false);
@@ -762,7 +766,7 @@ namespace Host
 			zd.customerImage = Pic("image", d.transform, -200, 300);
 			zd.favFoodText = Enumerable.Range(0, 3).Select(i => Label("favFoodText" + i, d.transform, "", -150 + 150 * i, 200)).ToArray();
 			zd.favFoodImage = Enumerable.Range(0, 3).Select(i => Pic("favFoodImage" + i, d.transform, -150 + 150 * i, 230)).ToArray();
-			zd.favDay = Enumerable.Range(0, 7).Select(i => Label("favDay" + i, d.transform, "", -240 + 80 * i, 150)).ToArray();
+			zd.favDay = Enumerable.Range(0, 7).Select(i => Label("favDay" + i, d.transform, "月火水木金土日".Substring(i, 1), -240 + 80 * i, 150)).ToArray();
 			zd.circle = Pic("circle", d.transform, 200, 300);
 			zd.percent = Label("percent", d.transform, "", 200, 300);
 			zd.eventList = Enumerable.Range(0, 10).Select(i => StoryRow(d.transform, i, 100 - 50 * i, true)).ToArray();

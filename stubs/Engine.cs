@@ -54,6 +54,7 @@ namespace StandIn
 			assetHolder = null; active = null; buildDepth = 0; QuitRequested = false; FrameCount = 0;
 			Time.Reset(); Input.Clear(); PlayerPrefs.Reload(); Resources.ClearCache(); DG.Tweening.DOTween.KillAll();
 			StaticReset?.Invoke();
+			StoreButton.answersPaid = false;
 		}
 		/// <summary>Called by Reset so that the host can clear the game's static state between runs.</summary>
 		public static Action StaticReset;
@@ -220,6 +221,9 @@ namespace StandIn
 		public static void Step()
 		{
 			FrameCount++;
+			// What was destroyed between frames (a host command) goes before this frame starts, as it would
+			// have gone at the end of the frame that handled the input.
+			FlushDestroys();
 			Time.Advance(FrameStep);
 			if (Input.GetMouseButtonDown(0)) Physics2D.SendMouseDown(Input.mousePosition);
 			var snapshot = behaviours.ToList();
@@ -236,14 +240,7 @@ namespace StandIn
 			DG.Tweening.DOTween.Advance(Time.deltaTime);
 			RunRoutines(true);
 			foreach (var td in timedDestroy.Where(p => p.Value <= Time.time).ToList()) { timedDestroy.Remove(td); DestroyNow(td.Key); }
-			while (toDestroy.Count > 0)
-			{
-				var list = toDestroy.ToList();
-				toDestroy.Clear();
-				foreach (var o in list) DestroyNow(o);
-			}
-			behaviours.RemoveAll(b => b.destroyed);
-			objects.RemoveAll(o => o.destroyed);
+			FlushDestroys();
 			while (pendingLoads.Count > 0 && pendingLoads[0].allowSceneActivation)
 			{
 				var op = pendingLoads[0];
@@ -253,6 +250,18 @@ namespace StandIn
 			}
 			PlayerPrefs.FlushIfDirty();
 		}
+		static void FlushDestroys()
+		{
+			while (toDestroy.Count > 0)
+			{
+				var list = toDestroy.ToList();
+				toDestroy.Clear();
+				foreach (var o in list) DestroyNow(o);
+			}
+			behaviours.RemoveAll(b => b.destroyed);
+			objects.RemoveAll(o => o.destroyed);
+		}
+
 		static void RunRoutines(bool endOfFrame)
 		{
 			foreach (var mb in behaviours.Where(b => b.routines.Count > 0).ToList())

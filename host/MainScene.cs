@@ -110,6 +110,19 @@ namespace Host
 			ad.OnRewardBasedVideoClosed.AddListener(game.GetPresent);
 
 			Scenes.BackKeyManager(canvas);
+			var checker = Go("permissionChecker").Add<permissionChecker>();
+			checker.writePermissionInfo = "STR_PERMISSION_INFO";
+			checker.writePermissionReq = "STR_PERMISSION_REQ";
+			checker.writePermissionError = "STR_PERMISSION_ERROR";
+			checker.ok = "STR_OK";
+			checker.allow = "STR_ALLOW";
+			checker.notAllow = "STR_NOT_ALLOW";
+			var sns = Go("postSNS").Add<postSNS>();
+			sns.url = "https://example.invalid/game";
+			sns.message = "STR_SNS_MESSAGE";
+			sns.lineError = "STR_LINE_ERROR";
+			sns.facebookError = "STR_FACEBOOK_ERROR";
+			Go("soundCon").Add<soundCon>();
 			Go("CYReceiver").Add<CYReceiver>();
 			Go("PerformanceManager").Add<PerformanceManager>();
 			Go("FirebaseAnalytics").Add<FirebaseAnalytics>();
@@ -232,6 +245,14 @@ namespace Host
 
 			var tabs = Ui("menuTab", canvas, 0, -520);
 			tabs.Add<MainIconSound>();
+			foreach (var icon in new[] { "foodIcon", "zukanIcon", "buildIcon", "shopIcon" }) Button(icon, tabs.transform, -240 + 120 * Array.IndexOf(new[] { "foodIcon", "zukanIcon", "buildIcon", "shopIcon" }, icon), 0);
+			var share = Window("SnsWindow");
+			foreach (var b in new[] { "shareButton", "tweetButton", "facebookButton", "lineButton" }) Button(b, share.transform, 0, 200 - 100 * Array.IndexOf(new[] { "shareButton", "tweetButton", "facebookButton", "lineButton" }, b));
+			share.SetActive(false);
+			Button("shareIcon", canvas, 260, 100).Add<CloseSnsWindow>().showWindow = share;
+			var optionIcon = Button("optionIcon", tabs.transform, 240, 0).Add<baseMenuIcon>();
+			optionIcon.iconType = baseMenuIcon.ICON.OPTION;
+			optionIcon.openWindow = OptionWindowPrefab();
 			GameObject.Find("customerManager").GetComponent<customerManager>().zukanNewMark = Pic("zukanNewMark", tabs.transform, 0, 30).gameObject;
 			GameObject.Find("foodManager").GetComponent<foodManager>().newMarkMenuIcon = Pic("foodNewMark", tabs.transform, -200, 30).gameObject;
 			GameObject.Find("buildManager").GetComponent<buildManager>().newMark = Pic("buildNewMark", tabs.transform, -100, 30).gameObject;
@@ -329,15 +350,24 @@ namespace Host
 			shop.Add<shop>();
 			shop.SetActive(false);
 
-			var option = Window("OptionWindow");
-			var ob = option.Add<OptionButton>();
-			ob.helpPrefab = HelpPrefab();
-			ob.bgmButtonObj = Switch("bgmButton", option.transform, 200);
-			ob.seButtonObj = Switch("seButton", option.transform, 100);
-			ob.pushButtonObj = Switch("pushButton", option.transform, 0);
-			option.SetActive(false);
-
 			Zukan();
+		}
+
+		/// <summary>The option window, which the option icon (baseMenuIcon) instantiates under "window".</summary>
+		static GameObject OptionWindowPrefab()
+		{
+			var w = Prefab("OptionWindow");
+			w.Add<Image>().sprite = Sprite("OptionWindow");
+			w.Add<baseWindow>();
+			w.Add<CloseWindow>();
+			Button("closeButton", w.transform, 250, 400).Add<baseWindowClose>();
+			var ob = w.Add<OptionButton>();
+			ob.helpPrefab = HelpPrefab();
+			ob.bgmButtonObj = Switch("bgmButton", w.transform, 200);
+			ob.seButtonObj = Switch("seButton", w.transform, 100);
+			ob.pushButtonObj = Switch("pushButton", w.transform, 0);
+			foreach (var b in new[] { "helpButton", "tosButton", "sctButton", "privacyButton" }) Button(b, w.transform, 0, -100 - 80 * Array.IndexOf(new[] { "helpButton", "tosButton", "sctButton", "privacyButton" }, b));
+			return w;
 		}
 
 		static GameObject Switch(string name, Transform parent, float y)
@@ -682,6 +712,7 @@ namespace Host
 			var r = Prefab("ReviewWindow");
 			r.Add<Image>();
 			Label("text", r.transform, "please review");
+			Button("review", r.transform, 0, 0).Add<CloseSnsWindow>();
 			Button("close", r.transform, 0, -100).Add<CloseSnsWindow>();
 			return r;
 		}

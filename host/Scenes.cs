@@ -30,7 +30,7 @@ namespace Host
 
 		public static GameObject Camera()
 		{
-			var cam = Go("Main Camera", null, 0, 0, -1000);
+			var cam = Go("camera", null, 0, 0, -1000);
 			cam.tag = "MainCamera";
 			cam.Add<Camera>();
 			return cam;

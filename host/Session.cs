@@ -104,10 +104,21 @@ namespace Host
 			var go = Find(path);
 			var button = go.GetComponent<Button>();
 			if (button != null && !button.interactable) { Console.WriteLine("(the button " + path + " is not interactable)"); return; }
-			if (arg != null) go.SendMessage(method, Parse(arg));
+			if (arg != null) go.SendMessage(method, Typed(go, method, arg));
 			else if (TakesEventData(go, method)) go.SendMessage(method, new BaseEventData());
 			else go.SendMessage(method);
 			Engine.Step();
+		}
+
+		/// <summary>A button's argument has the type of the method's parameter.</summary>
+		static object Typed(GameObject go, string method, string arg)
+		{
+			var p = go.GetComponents<MonoBehaviour>().SelectMany(c => c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				.Where(m => m.Name == method && m.GetParameters().Length == 1).Select(m => m.GetParameters()[0].ParameterType).FirstOrDefault();
+			if (p == typeof(string)) return arg;
+			if (p != null && p.IsEnum) return Enum.Parse(p, arg);
+			if (p != null && p.IsPrimitive) return Convert.ChangeType(arg, p, CultureInfo.InvariantCulture);
+			return Parse(arg);
 		}
 
 		static object Parse(string arg)

@@ -387,7 +387,7 @@ public class gameManager : MonoBehaviour {
 				scriptManager.soundManagerScript.OffSE();
 			}
 
-			isPush					= bool.Parse( PlayerPrefs.GetString("isPush"		) );
+			SetIsPush( bool.Parse( PlayerPrefs.GetString("isPush"		) ) );
 			isReview				= bool.Parse( PlayerPrefs.GetString("isReview"		) );
 
 

@@ -137,9 +137,10 @@ namespace Host
 		}
 
 		/// <summary>Press and release the pointer on the object.</summary>
-		public void Tap(string path)
+		public void Tap(string path) { Tap(Find(path)); }
+
+		public void Tap(GameObject go)
 		{
-			var go = Find(path);
 			var cam = Camera.main ?? throw new ArgumentException("no camera");
 			Vector3 p = cam.WorldToScreenPoint(go.transform.position);
 			p.z = 0;

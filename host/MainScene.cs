@@ -56,7 +56,10 @@ namespace Host
 			game.coinObj = CoinPrefab();
 			game.reviewPrefab = ReviewPrefab();
 			game.buildInfoUI = BuildInfoPrefab();
-			game.recoverInfo = InfoPrefab("recoverInfo", "cook points full");
+			game.recoverInfo = Prefab("recoverInfo");
+			game.recoverInfo.Add<Image>();
+			Label("text", game.recoverInfo.transform, "cook points full");
+			game.recoverInfo.Add<infoBoard>();
 
 			var customers = Go("customerManager").Add<customerManager>();
 			customers.paramList = Enumerable.Range(0, 11).Select(i => new customerManager.PARAM { ID = i }).ToArray();
@@ -209,6 +212,20 @@ namespace Host
 			b.washAnim = Enumerable.Range(0, 7).Select(i => Tex("bachan_wash" + i)).ToArray();
 			b.storyRequest = StoryBubblePrefab("bachanStoryHukidashi", 60);
 
+			var doorObj = Go("door", null, 400, 240, -2);
+			doorObj.Add<SpriteRenderer>().sharedMaterial.mainTexture = Tex("door");
+			var d = doorObj.Add<door>();
+			d.startPosition = new Vector3(400, 240, -2);
+			d.goalPosition = new Vector3(460, 240, -2);
+			var basics = Go("DOTweenBasics", null, -200, -150).Add<Basics>();
+			basics.cubeA = Thing("cubeA", -200, -150).transform;
+			basics.cubeB = Thing("cubeB", -150, -150).transform;
+			Go("DOTweenSequences", null, 150, -150).Add<Sequences>().target = Thing("sequenceTarget", 150, -150).transform;
+			Go("PermissionTest").Add<PermissionTest>();
+			var positions = Go("PositionManager").Add<PositionManager>();
+			positions.fileName = new[] { "Data/position" };
+			positions.zScale = 1;
+
 			var help = Go("HelpManager");
 			help.Add<HelpManager>().zukanPageMax = 2;
 			for (int i = 0; i <= 2; i++) Pic("helpPage" + (i + 1), help.transform, 640 * i, 0);
@@ -219,6 +236,7 @@ namespace Host
 		{
 			var game = GameObject.Find("gameManager").GetComponent<gameManager>();
 			game.moneyText = Label("moneyText", canvas, "0", -200, 520);
+			game.moneyText.gameObject.Add<Addmoney>();
 			Ui("coinGoal", canvas, -260, 520);
 			Ui("TimerGrp", canvas);
 			Ui("food", canvas);
@@ -254,7 +272,9 @@ namespace Host
 			optionIcon.iconType = baseMenuIcon.ICON.OPTION;
 			optionIcon.openWindow = OptionWindowPrefab();
 			GameObject.Find("customerManager").GetComponent<customerManager>().zukanNewMark = Pic("zukanNewMark", tabs.transform, 0, 30).gameObject;
-			GameObject.Find("foodManager").GetComponent<foodManager>().newMarkMenuIcon = Pic("foodNewMark", tabs.transform, -200, 30).gameObject;
+			var foodMark = Pic("foodNewMark", tabs.transform, -200, 30).gameObject;
+			foodMark.Add<smoothScale>();
+			GameObject.Find("foodManager").GetComponent<foodManager>().newMarkMenuIcon = foodMark;
 			GameObject.Find("buildManager").GetComponent<buildManager>().newMark = Pic("buildNewMark", tabs.transform, -100, 30).gameObject;
 			Ui("window", canvas);
 
@@ -348,6 +368,7 @@ namespace Host
 				store.onPurchaseFailed.AddListener(sb.Cancel);
 			}
 			shop.Add<shop>();
+			Button("restoreButton", shop.transform, 0, -400).Add<hideRestoreButton>();
 			shop.SetActive(false);
 
 			Zukan();
@@ -487,6 +508,7 @@ namespace Host
 			var request = Prefab("foodRequest", false);
 			var obj = Prefab("requestObj", false);
 			obj.Add<foodRequestObj>();
+			obj.Add<inverseRotate>();
 			obj.Box(0.5f, 0.5f);
 			Go("dish", obj.transform).Add<MeshRenderer>();
 			request.Add<foodRequest>().requestObj = obj;

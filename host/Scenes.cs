@@ -53,6 +53,9 @@ namespace Host
 			font.fontSize = new[] { 16, 20, 24, 28, 32, 40 };
 
 			BackKeyManager(canvas);
+			var flyer = Go("AppsFlyerTrackerCallbacks").Add<MyAppsFlyer>();
+			flyer.devKey = "devkey";
+			flyer.packageName = "restaurant";
 
 			var title = Go("Title").Add<Title>();
 			title.logo = Pic("logo", canvas).gameObject;

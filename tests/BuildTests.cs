@@ -75,8 +75,7 @@ public class BuildTests : Fresh
 		scriptManager.buildManagerScript.Build(3);
 		int money = scriptManager.gameManagerScript.money;
 		s.Run("quit");
-		s = new Session(saveDir);
-		foreach (var line in new[] { "wait 4", "call Title Clicked", "wait 1" }) s.Run(line);
+		s = Restart();
 		Assert.Equal(money, scriptManager.gameManagerScript.money);
 		Assert.NotNull(GameObject.Find("build0"));
 		Assert.Null(GameObject.Find("build1"));

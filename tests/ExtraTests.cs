@@ -25,6 +25,13 @@ public class ExtraTests : Fresh
 		Assert.Contains(log, l => l == "[Sound] play bgm_MAIN (loop)");
 		Assert.False(SceneManager.GetSceneByName("HouseAd").IsValid());
 		Assert.Equal(1, PlayerPrefs.GetInt("HOUSEAD_INIT"));
+		Engine.LoadScene("HouseAd", true);
+		var ad = GameObject.Find("HouseAdManager");
+		Assert.False(GameObject.Find("HouseAdCanvas/dialog"));
+		ad.SendMessage("OnClickBanner");
+		Assert.Contains(log, l => l.StartsWith("[Application.OpenURL] https://play.google.com/store/apps/dev"));
+		ad.SendMessage("OnClickClosed");
+		Assert.False(SceneManager.GetSceneByName("HouseAd").IsValid());
 		s.Run("call Title Clicked");
 		Assert.NotNull(GameObject.Find("gameManager"));
 		Assert.Null(GameObject.Find("Title"));

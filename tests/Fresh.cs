@@ -31,8 +31,14 @@ public abstract class Fresh : IDisposable
 		PlayerPrefs.SetInt("Help", 1);
 		PlayerPrefs.SetInt("START", 1);
 		PlayerPrefs.Save();
+		return Restart();
+	}
+
+	/// <summary>A new start on the same save folder, through the title into main.</summary>
+	protected Host.Session Restart(float wait = 1)
+	{
 		var s = new Host.Session(saveDir);
-		foreach (var line in new[] { "wait 4", "call Title Clicked", "wait 1" }) s.Run(line);
+		foreach (var line in new[] { "wait 4", "call Title Clicked", "wait " + wait.ToString(System.Globalization.CultureInfo.InvariantCulture) }) s.Run(line);
 		return s;
 	}
 

@@ -50,8 +50,9 @@ public class OptionTests : Fresh
 		Assert.Contains(log, l => l == "[Sound] stop bgm_MAIN");
 		s.Run("quit");
 		log.Clear();
-		s = new Session(saveDir);
-		foreach (var line in new[] { "wait 4", "call Title Clicked", "wait 1", "call optionIcon OnClick", "pause" }) s.Run(line);
+		s = Restart();
+		s.Run("call optionIcon OnClick");
+		s.Run("pause");
 		Assert.False(scriptManager.gameManagerScript.GetIsSe());
 		Assert.False(scriptManager.gameManagerScript.GetIsPush());
 		Assert.Equal("bgmButtonOff", GameObject.Find("OptionWindow(Clone)/bgmButton").GetComponent<Image>().sprite.name);

@@ -47,8 +47,7 @@ public class SaveTests : Fresh
 		int money = scriptManager.gameManagerScript.money;
 		s.Run("quit");
 
-		s = new Session(saveDir);
-		foreach (var line in new[] { "wait 4", "call Title Clicked", "wait 0.1" }) s.Run(line);
+		s = Restart(0.1f);
 		Assert.Equal(before, Guests().Select(Describe).ToArray());
 		Assert.Equal(money, scriptManager.gameManagerScript.money);
 		Assert.Equal(1, GameObject.FindGameObjectsWithTag("Untagged").Count(o => o.name == "foodStock(Clone)"));
@@ -62,15 +61,13 @@ public class SaveTests : Fresh
 		Main().Run("quit");
 		PlayerPrefs.SetString("endTime", DateTime.Now.AddMinutes(-95).ToString());
 		PlayerPrefs.Save();
-		var s = new Session(saveDir);
-		foreach (var line in new[] { "wait 4", "call Title Clicked", "wait 0.1" }) s.Run(line);
+		var s = Restart(0.1f);
 		Assert.Equal(3, Guests().Length);
 		Assert.All(Guests(), c => Assert.Equal(baseCustomer.STATE.SITWAIT, c.state));
 		s.Run("quit");
 		PlayerPrefs.SetString("endTime", DateTime.Now.AddHours(-10).ToString());
 		PlayerPrefs.Save();
-		s = new Session(saveDir);
-		foreach (var line in new[] { "wait 4", "call Title Clicked", "wait 0.1" }) s.Run(line);
+		s = Restart(0.1f);
 		Assert.Equal(4, Guests().Length);
 	}
 
@@ -87,8 +84,7 @@ public class SaveTests : Fresh
 		s.Run("quit");
 		PlayerPrefs.SetString("weekExecManagerSTARTTIME", DateTime.Now.AddSeconds(-2.5 * 3600).Ticks.ToString());
 		PlayerPrefs.Save();
-		s = new Session(saveDir);
-		foreach (var line in new[] { "wait 4", "call Title Clicked", "wait 0.1" }) s.Run(line);
+		s = Restart(0.1f);
 		week = scriptManager.weekManagerScript;
 		Assert.Equal(weekManager.DAY.Thursday, week.nowDay);
 		Assert.Equal("星期四", GameObject.Find("dayText").GetComponent<Text>().text);

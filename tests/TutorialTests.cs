@@ -34,8 +34,7 @@ public class TutorialTests : Fresh
 		s.Run("quit");
 		Clean();
 
-		s = new Session(saveDir);
-		foreach (var line in new[] { "wait 4", "call Title Clicked", "wait 70" }) s.Run(line);
+		Restart(70);
 		Assert.Null(GameObject.Find("HelpManager"));
 		Assert.Null(GameObject.Find("bgOld"));
 		Assert.Equal(tutorialManager.PROGRESS.NONE, scriptManager.tutorialManagerScript.GetProgress());

@@ -474,9 +474,6 @@ public class baseCustomer : MonoBehaviour
         //リクエストのIDを教える
         foodUI.SendMessage("SetRequest", foodID[createNum]);
         foodUI.transform.parent = transform;
-
-        //Loadだとストック予約消えちゃうので
-        scriptManager.foodStockManagerScript.ReserveStock(foodID[createNum]);
     }
     void WaitVibration()
     {

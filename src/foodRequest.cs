@@ -65,7 +65,7 @@ public class foodRequest : MonoBehaviour {
 
 			obj.transform.parent = gameObject.transform;
 			obj.SendMessage ("SetFoodID", requestID[i]);
-			scriptManager.foodStockManagerScript.DelStock (id);
+			if (scriptManager.gameManagerScript.isNowLoading () == -1) scriptManager.foodStockManagerScript.DelStock (id);
 		}
 	}
 

@@ -45,12 +45,15 @@ public class SaveTests : Fresh
 		Assert.Contains(before, d => d.Contains(":EAT+dishes1"));
 		Assert.Contains(before, d => d.Contains(":SITWAIT+order"));
 		int money = scriptManager.gameManagerScript.money;
+		int rice = GameObject.Find("foodStock(Clone)").GetComponent<foodStock>().foodNum;
 		s.Run("quit");
 
 		s = Restart(0.1f);
 		Assert.Equal(before, Guests().Select(Describe).ToArray());
 		Assert.Equal(money, scriptManager.gameManagerScript.money);
-		Assert.Equal(1, GameObject.FindGameObjectsWithTag("Untagged").Count(o => o.name == "foodStock(Clone)"));
+		var left = GameObject.Find("foodStock(Clone)").GetComponent<foodStock>();
+		Assert.Equal(rice, left.foodNum);
+		Assert.True(left.canOrder());
 		Assert.NotNull(GameObject.Find("TimerGrp/eatTimer(Clone)"));
 		Clean();
 	}

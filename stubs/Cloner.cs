@@ -41,7 +41,7 @@ namespace StandIn
 
 		static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+			var go = new GameObject(src.name) { tag = src.tag };
 			go.activeSelfFlag = src.activeSelf;
 			map[src] = go;
 			Transform st = src.transform;

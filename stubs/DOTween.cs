@@ -145,14 +145,12 @@ namespace DG.Tweening
 	public static class TweenExtensions
 	{
 		public static float Duration(this Tween t, bool includeLoops = true) { return includeLoops ? t.FullDuration : t.duration; }
-		public static void Kill(this Tween t, bool complete = false) { t.finished = true; DOTween.tweens.Remove(t); }
 	}
 
 	public static class TweenSettingsExtensions
 	{
 		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
 		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loops = loops == 0 ? 1 : loops; t.loopType = loopType; return t; }
-		public static T SetLoops<T>(this T t, int loops) where T : Tween { return t.SetLoops(loops, LoopType.Restart); }
 		public static T SetRelative<T>(this T t) where T : Tween { if (t is Tweener tw) tw.relative = true; return t; }
 		public static Sequence Append(this Sequence s, Tween t) { s.lastStart = s.duration; s.Add(s.duration, t); return s; }
 		public static Sequence Join(this Sequence s, Tween t) { s.Add(s.lastStart, t); return s; }

@@ -26,7 +26,6 @@ namespace StandIn
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static readonly List<Object> toDestroy = new List<Object>();
-		static readonly List<KeyValuePair<Object, float>> timedDestroy = new List<KeyValuePair<Object, float>>();
 		static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
 		static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
 		internal static readonly List<SceneData> scenes = new List<SceneData>();
@@ -49,7 +48,7 @@ namespace StandIn
 		/// <summary>Forget every object and scene (a fresh start, as a new process would have).</summary>
 		public static void Reset()
 		{
-			objects.Clear(); behaviours.Clear(); toDestroy.Clear(); timedDestroy.Clear(); invokes.Clear();
+			objects.Clear(); behaviours.Clear(); toDestroy.Clear(); invokes.Clear();
 			sceneBuilders.Clear(); scenes.Clear(); pendingLoads.Clear(); builtObjects.Clear();
 			assetHolder = null; active = null; buildDepth = 0; QuitRequested = false; FrameCount = 0;
 			Time.Reset(); Input.Clear(); PlayerPrefs.Reload(); Resources.ClearCache(); DG.Tweening.DOTween.KillAll();
@@ -161,7 +160,6 @@ namespace StandIn
 			if ((object)obj == null || obj.destroyed || toDestroy.Contains(obj)) return;
 			toDestroy.Add(obj);
 		}
-		internal static void DestroyAfter(Object obj, float t) { timedDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
 		internal static void DestroyNow(Object obj)
 		{
 			if ((object)obj == null || obj.destroyed) return;
@@ -195,7 +193,6 @@ namespace StandIn
 
 		// --- Invoke and coroutines ---
 		internal static void AddInvoke(MonoBehaviour mb, string name, float t) { invokes.Add(new InvokeEntry { mb = mb, name = name, at = Time.time + t }); }
-		internal static void CancelInvokes(MonoBehaviour mb, string name) { invokes.RemoveAll(i => i.mb == mb && (name == null || i.name == name)); }
 		internal static Coroutine StartRoutine(MonoBehaviour mb, IEnumerator it)
 		{
 			var r = new Routine { it = it };
@@ -239,7 +236,6 @@ namespace StandIn
 			RunRoutines(false);
 			DG.Tweening.DOTween.Advance(Time.deltaTime);
 			RunRoutines(true);
-			foreach (var td in timedDestroy.Where(p => p.Value <= Time.time).ToList()) { timedDestroy.Remove(td); DestroyNow(td.Key); }
 			FlushDestroys();
 			while (pendingLoads.Count > 0 && pendingLoads[0].allowSceneActivation)
 			{

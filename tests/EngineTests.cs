@@ -34,9 +34,9 @@ public class EngineTests : Fresh
 		Assert.Equal(2, copy.Count());
 
 		Frames(1);
-		Input.SetMouse(new Vector3(500, 500), true, true, false);
+		Input.SetMouse(new Vector3(500, 500, 0), true, true, false);
 		Frames(1);
-		Input.SetMouse(new Vector3(100, 500), false, false, true);
+		Input.SetMouse(new Vector3(100, 500, 0), false, false, true);
 		Frames(1);
 		Assert.Equal("left", clone.GetComponent<Swipe>().CheckSwipe());
 		var second = Object.Instantiate(prefab);

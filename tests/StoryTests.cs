@@ -17,10 +17,10 @@ public class StoryTests : Fresh
 		s.Run("call foodWindow SetActive true");
 		s.Run("call foodNode(Clone)[0]/cookButton OnClick");
 		s.Run("call cookWindow(Clone)/cookWindowButton OnClick");
-		Until(() => GameObject.FindWithTag("Customer") != null, 120, "customer 3");
+		Until(() => GameObject.FindGameObjectsWithTag("Customer").Length > 0, 120, "customer 3");
 		cm.spanMin = cm.spanMax = cm.spanTime = 1000;
 		Until(() => GameObject.Find("requestObj(Clone)") != null, 60, "an order");
-		var customer = GameObject.FindWithTag("Customer").GetComponent<baseCustomer>();
+		var customer = GameObject.FindGameObjectsWithTag("Customer")[0].GetComponent<baseCustomer>();
 		Assert.Equal(3, customer.param.ID);
 		s.Run("tap requestObj(Clone)");
 		Until(() => GameObject.Find("payHukidashi(Clone)") != null, 30, "the pay bubble");
@@ -104,9 +104,9 @@ public class StoryTests : Fresh
 		s.Run("swipe right");
 		Frames(1);
 		Assert.Equal(1, book.nowPage);
-		Input.SetMouse(new Vector3(300, 500), true, true, false);
+		Input.SetMouse(new Vector3(300, 500, 0), true, true, false);
 		Frames(1);
-		Input.SetMouse(new Vector3(280, 500), false, false, true);
+		Input.SetMouse(new Vector3(280, 500, 0), false, false, true);
 		Frames(2);
 		Assert.Equal(1, book.nowPage);
 		Clean();

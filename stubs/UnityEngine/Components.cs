@@ -12,7 +12,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 568;
 		public static Camera main
 		{
 			get { return Engine.Live().Where(g => g.tag == "MainCamera" && g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null); }
@@ -96,15 +95,13 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 	}
 
 	public class Material : Object
 	{
 		public Texture mainTexture;
-		public Color color = Color.white;
 		public Material() { }
-		public Material(Material source) { if ((object)source != null) { mainTexture = source.mainTexture; color = source.color; } }
+		public Material(Material source) { if ((object)source != null) mainTexture = source.mainTexture; }
 	}
 
 	public class Texture : Object
@@ -177,12 +174,10 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1;
-		public bool mute;
 		public bool isPlaying { get; private set; }
 		static string Name(AudioClip c) { return (object)c == null ? "(none)" : c.name; }
-		public void Play() { isPlaying = true; Debug.Log("[Sound] play " + Name(clip) + (loop ? " (loop)" : "") + (mute ? " (muted)" : "")); }
-		public void PlayOneShot(AudioClip c) { Debug.Log("[Sound] one shot " + Name(c) + (mute ? " (muted)" : "")); }
+		public void Play() { isPlaying = true; Debug.Log("[Sound] play " + Name(clip) + (loop ? " (loop)" : "")); }
+		public void PlayOneShot(AudioClip c) { Debug.Log("[Sound] one shot " + Name(c)); }
 		public void Stop() { if (isPlaying) Debug.Log("[Sound] stop " + Name(clip)); isPlaying = false; }
 	}
 
@@ -210,8 +205,6 @@ namespace UnityEngine
 	{
 		[NonSerialized] float startTime = Time.time;
 		public bool IsAlive() { return Time.time - startTime < 1f; }
-		public void Play() { startTime = Time.time; }
-		public void Stop() { startTime = -10; }
 	}
 
 	/// <summary>The Android Java bridge: logs every call; permission checks answer granted (0).</summary>
@@ -227,7 +220,6 @@ namespace UnityEngine
 		public void Call(string methodName, params object[] args) { Debug.Log("[Android] " + className + "." + methodName + "(" + string.Join(", ", args) + ")"); }
 		public void CallStatic(string methodName, params object[] args) { Call(methodName, args); }
 		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { Call(methodName, args); return default(ReturnType); }
-		public ReturnType Call<ReturnType>(string methodName, params object[] args) { Call(methodName, args); return default(ReturnType); }
 		public FieldType GetStatic<FieldType>(string fieldName)
 		{
 			if (typeof(FieldType) == typeof(AndroidJavaObject)) return (FieldType)(object)new AndroidJavaObject(className + "." + fieldName, true);

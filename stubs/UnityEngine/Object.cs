@@ -38,13 +38,11 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return Cloner.Clone(original, parent, position, false, rotation); }
 
 		public static void Destroy(Object obj) { Engine.DestroyLater(obj); }
-		public static void Destroy(Object obj, float t) { if (t <= 0) Engine.DestroyLater(obj); else Engine.DestroyAfter(obj, t); }
 		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target) { Engine.KeepOnLoad(target); }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None }
 
 	public sealed class GameObject : Object
 	{
@@ -53,7 +51,6 @@ namespace UnityEngine
 		internal bool activeSelfFlag = true;
 		internal SceneData scene;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, null) { }
@@ -74,8 +71,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelfFlag; } }
 		public bool activeInHierarchy { get { return !destroyed && activeSelfFlag && (tr.parentTr == null || tr.parentTr.go.activeInHierarchy); } }
-		public bool CompareTag(string t) { return tag == t; }
-
 		public void SetActive(bool value)
 		{
 			if (activeSelfFlag == value) return;
@@ -114,13 +109,6 @@ namespace UnityEngine
 		public T GetComponent<T>() { foreach (var c in components) if (!c.destroyed && c is T t) return t; return default(T); }
 		public Component GetComponent(Type type) { foreach (var c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c; return null; }
 		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-		public T GetComponentInChildren<T>()
-		{
-			var own = GetComponent<T>();
-			if (own != null) return own;
-			foreach (var ch in tr.children) { var r = ch.go.GetComponentInChildren<T>(); if (r != null) return r; }
-			return default(T);
-		}
 		public T GetComponentInParent<T>()
 		{
 			for (Transform t = tr; t != null; t = t.parentTr) { var c = t.go.GetComponent<T>(); if (c != null) return c; }
@@ -133,7 +121,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) { return Engine.Find(name); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 	}
 
 	public class Component : Object
@@ -142,13 +129,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go == null ? null : go.tr; } }
 		public override string name { get { return go == null ? objName : go.name; } set { if (go != null) go.name = value; else objName = value; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-		public bool CompareTag(string t) { return go.tag == t; }
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 	}
@@ -167,7 +148,6 @@ namespace UnityEngine
 					Messages.Call(mb, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled { get { return m_Enabled && go != null && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -175,12 +155,8 @@ namespace UnityEngine
 		internal bool awoken, started;
 		internal readonly List<Engine.Routine> routines = new List<Engine.Routine>();
 
-		public bool useGUILayout { get; set; }
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
-		public void CancelInvoke() { Engine.CancelInvokes(this, null); }
-		public void CancelInvoke(string methodName) { Engine.CancelInvokes(this, methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
-		public void StopAllCoroutines() { routines.Clear(); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 }

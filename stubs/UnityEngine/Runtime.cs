@@ -28,20 +28,14 @@ namespace UnityEngine
 	{
 		static float scale = 1;
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
 		public static float timeScale { get { return scale; } set { scale = value; } }
 		internal static void Advance(float step)
 		{
-			unscaledDeltaTime = step;
 			deltaTime = step * scale;
 			time += deltaTime;
-			realtimeSinceStartup += step;
-			frameCount++;
 		}
-		internal static void Reset() { scale = 1; deltaTime = 0; time = 0; realtimeSinceStartup = 0; frameCount = 0; }
+		internal static void Reset() { scale = 1; deltaTime = 0; time = 0; }
 	}
 
 	public enum KeyCode { None = 0, Escape = 27 }
@@ -56,8 +50,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
-		public static bool GetKey(KeyCode key) { return false; }
-		public static int touchCount { get { return 0; } }
 
 		/// <summary>The host sets the pointer and keys for the next frame.</summary>
 		public static void SetMouse(Vector3 position, bool isDown, bool isHeld, bool isUp)
@@ -83,8 +75,6 @@ namespace UnityEngine
 		public static string persistentDataPath { get { return dataPath; } set { dataPath = value; Directory.CreateDirectory(value); PlayerPrefs.Reload(); } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static string productName { get { return "restaurant"; } }
-		public static string version { get { return "1.0"; } }
-		public static bool isPlaying { get { return true; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 		public static int targetFrameRate { get; set; }
 		public static void OpenURL(string url) { Debug.Log("[Application.OpenURL] " + url); }
@@ -112,7 +102,6 @@ namespace UnityEngine
 		public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { Debug.Log("[Handheld] SetActivityIndicatorStyle " + style); }
 		public static void StartActivityIndicator() { Debug.Log("[Handheld] StartActivityIndicator"); }
 		public static void StopActivityIndicator() { Debug.Log("[Handheld] StopActivityIndicator"); }
-		public static void Vibrate() { Debug.Log("[Handheld] Vibrate"); }
 	}
 
 	/// <summary>Typed keys kept in a file in persistentDataPath; reading a key as another type gives the default, as in Unity.</summary>
@@ -150,7 +139,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
 		public static bool HasKey(string key) { return Data.ContainsKey(key); }
 		public static void DeleteKey(string key) { if (Data.Remove(key)) dirty = true; }
-		public static void DeleteAll() { Data.Clear(); dirty = true; }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
@@ -168,7 +156,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 	}
 
 	/// <summary>Resources.Load from the Resources folder beside the program: <path>.json is the data asset of the
@@ -179,7 +166,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 		internal static void ClearCache() { cache.Clear(); }
 
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static Object Load(string path, Type type)
 		{
@@ -224,13 +210,8 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	public class PropertyAttribute : Attribute { }
-	public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
-	public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
-	public sealed class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
-	public sealed class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
-	public sealed class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
+	public sealed class MultilineAttribute : PropertyAttribute { }
+	public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute(int minLines, int maxLines) { } }
 	public sealed class ExecuteInEditMode : Attribute { }
-	public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 }

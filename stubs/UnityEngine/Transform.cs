@@ -33,7 +33,6 @@ namespace UnityEngine
 			set { localRotation = parentTr == null ? value : Quaternion.Inverse(parentTr.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale
 		{
 			get
@@ -44,8 +43,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform parent { get { return parentTr; } set { SetParent(value, true); } }
-		public Transform root { get { var t = this; while (t.parentTr != null) t = t.parentTr; return t; } }
-		public int childCount { get { return children.Count; } }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -78,13 +75,8 @@ namespace UnityEngine
 			return t;
 		}
 		public Transform FindChild(string n) { return Find(n); }
-		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentTr) if (t == p) return true; return false; }
 		public void SetAsFirstSibling() { if (parentTr != null) { parentTr.children.Remove(this); parentTr.children.Insert(0, this); } }
-		public void SetAsLastSibling() { if (parentTr != null) { parentTr.children.Remove(this); parentTr.children.Add(this); } }
-		public int GetSiblingIndex() { return parentTr == null ? 0 : parentTr.children.IndexOf(this); }
 		public void Rotate(float xAngle, float yAngle, float zAngle) { localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle); }
-		public void Rotate(Vector3 eulers) { Rotate(eulers.x, eulers.y, eulers.z); }
-		public void Translate(Vector3 v) { position = position + v; }
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 	}
 
@@ -92,6 +84,5 @@ namespace UnityEngine
 	{
 		public Vector2 sizeDelta = new Vector2(100, 100);
 		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-		public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
 	}
 }

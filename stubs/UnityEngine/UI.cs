@@ -13,7 +13,6 @@ namespace UnityEngine.Events
 	{
 		[NonSerialized] List<Action> listeners = new List<Action>();
 		public void AddListener(Action call) { (listeners ?? (listeners = new List<Action>())).Add(call); }
-		public void RemoveAllListeners() { listeners?.Clear(); }
 		public void Invoke() { if (listeners != null) foreach (var l in listeners.ToArray()) l(); }
 	}
 }
@@ -22,7 +21,6 @@ namespace UnityEngine.EventSystems
 {
 	public class AbstractEventData { }
 	public class BaseEventData : AbstractEventData { }
-	public class PointerEventData : BaseEventData { }
 	public class UIBehaviour : MonoBehaviour { }
 }
 
@@ -35,7 +33,6 @@ namespace UnityEngine.UI
 	{
 		[SerializeField] Color m_Color = Color.white;
 		public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-		public bool raycastTarget = true;
 	}
 	public class MaskableGraphic : Graphic { }
 
@@ -51,7 +48,6 @@ namespace UnityEngine.UI
 		[SerializeField] string m_Text = "";
 		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
 		public Font font;
-		public int fontSize = 14;
 	}
 
 	public class Selectable : UIBehaviour
@@ -82,7 +78,6 @@ namespace UnityEngine.UI
 	public class LayoutElement : UIBehaviour
 	{
 		public virtual float minHeight { get; set; } = -1;
-		public virtual float minWidth { get; set; } = -1;
 	}
 
 	public class LayoutGroup : UIBehaviour { }
@@ -97,9 +92,7 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		internal SceneData data;
-		public string name { get { return data?.name; } }
 		public bool IsValid() { return data != null && data.loaded; }
-		public bool isLoaded { get { return IsValid(); } }
 	}
 
 	public static class SceneManager
@@ -111,7 +104,6 @@ namespace UnityEngine.SceneManagement
 			Engine.pendingLoads.Add(op);
 			return op;
 		}
-		public static void LoadScene(string sceneName) { Engine.LoadScene(sceneName, false); }
 		public static Scene GetSceneByName(string name) { return new Scene { data = Engine.FindScene(name) }; }
 		public static bool UnloadScene(string sceneName)
 		{

@@ -28,6 +28,9 @@ public class ExtraTests : Fresh
 		Engine.LoadScene("HouseAd", true);
 		var ad = GameObject.Find("HouseAdManager");
 		Assert.False(GameObject.Find("HouseAdCanvas/dialog"));
+		ad.GetComponent<Pririmex.Ads.HouseAdManager>().HandleAdLoaded(null, EventArgs.Empty);
+		ad.SendMessage("Update");
+		Assert.True(GameObject.Find("HouseAdCanvas/dialog"));
 		ad.SendMessage("OnClickBanner");
 		Assert.Contains(log, l => l.StartsWith("[Application.OpenURL] https://play.google.com/store/apps/dev"));
 		ad.SendMessage("OnClickClosed");

@@ -263,9 +263,9 @@ namespace Host
 
 			var tabs = Ui("menuTab", canvas, 0, -520);
 			tabs.Add<MainIconSound>();
-			foreach (var icon in new[] { "foodIcon", "zukanIcon", "buildIcon", "shopIcon" }) Button(icon, tabs.transform, -240 + 120 * Array.IndexOf(new[] { "foodIcon", "zukanIcon", "buildIcon", "shopIcon" }, icon), 0);
+			Buttons(tabs.transform, -240, 0, 120, 0, "foodIcon", "zukanIcon", "buildIcon", "shopIcon");
 			var share = Window("SnsWindow");
-			foreach (var b in new[] { "shareButton", "tweetButton", "facebookButton", "lineButton" }) Button(b, share.transform, 0, 200 - 100 * Array.IndexOf(new[] { "shareButton", "tweetButton", "facebookButton", "lineButton" }, b));
+			Buttons(share.transform, 0, 200, 0, -100, "shareButton", "tweetButton", "facebookButton", "lineButton");
 			share.SetActive(false);
 			Button("shareIcon", canvas, 260, 100).Add<CloseSnsWindow>().showWindow = share;
 			var optionIcon = Button("optionIcon", tabs.transform, 240, 0).Add<baseMenuIcon>();
@@ -387,8 +387,14 @@ namespace Host
 			ob.bgmButtonObj = Switch("bgmButton", w.transform, 200);
 			ob.seButtonObj = Switch("seButton", w.transform, 100);
 			ob.pushButtonObj = Switch("pushButton", w.transform, 0);
-			foreach (var b in new[] { "helpButton", "tosButton", "sctButton", "privacyButton" }) Button(b, w.transform, 0, -100 - 80 * Array.IndexOf(new[] { "helpButton", "tosButton", "sctButton", "privacyButton" }, b));
+			Buttons(w.transform, 0, -100, 0, -80, "helpButton", "tosButton", "sctButton", "privacyButton");
 			return w;
+		}
+
+		/// <summary>Plain buttons in a row or column, each a step (dx, dy) from the one before.</summary>
+		static void Buttons(Transform parent, float x, float y, float dx, float dy, params string[] names)
+		{
+			for (int i = 0; i < names.Length; i++) Button(names[i], parent, x + dx * i, y + dy * i);
 		}
 
 		static GameObject Switch(string name, Transform parent, float y)

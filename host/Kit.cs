@@ -10,8 +10,8 @@ using Object = UnityEngine.Object;
 
 namespace Host
 {
-	/// <summary>Small helpers that build scene objects, and the filler that gives every still-null inspector
-	/// field a blank object of its type (what Unity's serializer and a blank asset would give).</summary>
+	/// <summary>Small helpers that build scene objects, and the filler that gives every still-null art, sound and
+	/// font field a blank asset; fields for scene objects and prefabs stay as the host set them (null if not).</summary>
 	public static class Kit
 	{
 		public static GameObject Go(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
@@ -32,10 +32,12 @@ namespace Host
 
 		public static T Add<T>(this GameObject go) where T : Component { return go.AddComponent<T>(); }
 
+		/// <summary>A UI text, with setFont on it (the font from fontManager at Start; the colour left as it is).</summary>
 		public static Text Label(string name, Transform parent, string text = "", float x = 0, float y = 0)
 		{
 			var t = Ui(name, parent, x, y).Add<Text>();
 			t.text = text;
+			t.gameObject.Add<setFont>().color = fontManager.FONTCOLOR.NOCHANGE;
 			return t;
 		}
 
@@ -75,8 +77,8 @@ namespace Host
 		// --- the filler ---
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-		/// <summary>Gives every null inspector field of the game's components on these objects a blank object of its
-		/// type; arrays stay as they are, but for their [Serializable] class elements, which Unity's serializer makes.</summary>
+		/// <summary>Gives every null art, sound and font field of the game's components on these objects a blank asset;
+		/// arrays stay as they are, but for their [Serializable] class elements, which Unity's serializer makes.</summary>
 		public static void Fill(IEnumerable<GameObject> objects)
 		{
 			foreach (var go in objects.ToList())
@@ -135,12 +137,6 @@ namespace Host
 			if (type == typeof(AudioClip)) return new AudioClip { name = name };
 			if (type == typeof(Font)) return new Font { name = name };
 			if (type == typeof(Material)) return new Material { name = name };
-			if (type == typeof(GameObject)) return Prefab(name);
-			if (typeof(Component).IsAssignableFrom(type))
-			{
-				var go = Prefab(name);
-				return typeof(Transform).IsAssignableFrom(type) ? go.transform : go.AddComponent(type);
-			}
 			return null;
 		}
 	}

@@ -90,10 +90,10 @@ namespace Host
 			effects.effectList = Enumerable.Range(0, 25).Select(Effect).ToArray();
 
 			var info = Go("infomationManager").Add<infomationManager>();
-			info.levelUpWindow = Board<foodInfomation>("levelUpInfo");
-			info.addFoodWindow = Board<foodInfomation>("addFoodInfo");
-			info.addEventWindow = Board<eventInfomation>("addEventInfo");
-			info.NewCutomerWindow = Board<CustomerInfo>("NewCustomerInfo");
+			info.levelUpWindow = Board<foodInfomation>("levelUpInfo", 306);
+			info.addFoodWindow = Board<foodInfomation>("addFoodInfo", 90);
+			info.addEventWindow = Board<eventInfomation>("addEventInfo", -127);
+			info.NewCutomerWindow = Board<CustomerInfo>("NewCustomerInfo", -127);
 			info.errorInfo = InfoPrefab("errorInfo", "");
 			info.noMoneyInfo = InfoPrefab("noMoneyInfo", "not enough money");
 			info.noLifeInfo = InfoPrefab("noLifeInfo", "not enough cook points");
@@ -323,10 +323,10 @@ namespace Host
 		{
 			game.mascot = Button("mascot", canvas, -260, 300);
 			game.popup = Pic("popup", canvas).gameObject;
-			game.text = Label("prizeText", game.popup.transform, "", 0, 50);
-			game.text1 = Label("prizeText1", game.popup.transform);
 			game.popup.SetActive(false);
 			game.choujiangtanchu = Pic("lotteryPrize", canvas).gameObject;
+			game.text = Label("prizeText", game.choujiangtanchu.transform, "", 0, 50);
+			game.text1 = Label("prizeText1", game.choujiangtanchu.transform);
 			game.choujiangtanchu.SetActive(false);
 			game.my_image = Pic("lotteryCooldown", canvas).gameObject;
 			game.MYtext = Label("lotteryCooldownText", game.my_image.transform);
@@ -653,22 +653,26 @@ namespace Host
 			n.shopLevelText = Label("shopLevel", row.transform, "", 60, 20);
 			n.costText = Label("cost", row.transform, "", 60, -20);
 			n.doneImage = Pic("done", row.transform);
-			n.cover = Pic("cover", row.transform);
-			n.needText = Label("need", n.cover.transform);
 			n.newMark = Pic("newMark", row.transform, -240, 30).gameObject;
 			var b = Button("buildButton", row.transform, 220, 0);
 			b.Add<buildButton>();
 			n.button = b.GetComponent<Button>();
+			n.cover = Pic("cover", row.transform);
+			((RectTransform)n.cover.transform).sizeDelta = new Vector2(560, 100);
+			n.needText = Label("need", n.cover.transform);
 			n.moneyError = "STR_NO_MONEY";
 			n.shopLvError = "STR_NO_SHOP_LV";
 			return (RectTransform)row.transform;
 		}
 
-		static GameObject Board<T>(string name) where T : MonoBehaviour
+		/// <summary>A board that infomationManager puts in at the right edge at row y: it moves in to the middle, then out left.</summary>
+		static GameObject Board<T>(string name, float y) where T : MonoBehaviour
 		{
 			var b = Prefab(name);
 			b.Add<Image>();
 			var move = b.Add<infoBoardMove>();
+			move.goalPosition1 = new Vector2(0, y);
+			move.goalPosition2 = new Vector2(-590, y);
 			move.image = Pic("image", b.transform, -100, 0);
 			move.image2 = Pic("image2", b.transform, 100, 0);
 			move.infoText = Label("text", b.transform);
@@ -698,9 +702,12 @@ namespace Host
 		static GameObject StoryInfoPrefab()
 		{
 			var p = Prefab("storyInfo");
+			p.transform.localPosition = new Vector3(590, 200, 0);
 			p.Add<Image>();
 			Label("text", p.transform, "a new story");
-			p.Add<infoStoryBoardMove>();
+			var move = p.Add<infoStoryBoardMove>();
+			move.goalPosition1 = new Vector2(0, 200);
+			move.goalPosition2 = new Vector2(-590, 200);
 			return p;
 		}
 
@@ -775,6 +782,8 @@ namespace Host
 		{
 			var e = Prefab("EventManager");
 			e.Add<Image>();
+			e.Add<eventBG>();
+			e.Box(Screen.width, Screen.height);
 			var em = e.Add<EventManager>();
 			em.messagePrefab = new[] { MessagePrefab("messageLeft"), MessagePrefab("messageRight") };
 			em.face = new[] { Pic("leftFace", e.transform, -200, 300), Pic("rightFace", e.transform, 200, 300) };

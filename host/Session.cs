@@ -18,6 +18,7 @@ namespace Host
 	{
 		static Dictionary<FieldInfo, object> statics;
 
+		/// <summary>Loads the title scene and runs its first frame, as Unity does before it delivers any input.</summary>
 		public Session(string saveFolder)
 		{
 			SaveStatics();
@@ -25,6 +26,7 @@ namespace Host
 			Engine.Reset();
 			Application.persistentDataPath = saveFolder;
 			Scenes.Start();
+			Engine.Step();
 		}
 
 		/// <summary>Runs one command; false once the game has quit.</summary>
@@ -104,10 +106,28 @@ namespace Host
 			var go = Find(path);
 			var button = go.GetComponent<Button>();
 			if (button != null && !button.interactable) { Console.WriteLine("(the button " + path + " is not interactable)"); return; }
+			var cover = Cover(go);
+			if (cover != null) { Console.WriteLine("(the button " + path + " is covered by " + cover.name + ")"); return; }
 			if (arg != null) go.SendMessage(method, Typed(go, method, arg));
 			else if (TakesEventData(go, method)) go.SendMessage(method, new BaseEventData());
 			else go.SendMessage(method);
 			Engine.Step();
+		}
+
+		/// <summary>As Unity's UI raycast: an active, enabled Image drawn over the object (a later sibling whose rect,
+		/// centred on its position, holds the object's position) takes the click.</summary>
+		static GameObject Cover(GameObject go)
+		{
+			var siblings = go.transform.parent == null ? new List<Transform>() : go.transform.parent.Cast<Transform>().ToList();
+			Vector3 p = go.transform.position;
+			foreach (var t in siblings.Skip(siblings.IndexOf(go.transform) + 1))
+			{
+				var image = t.GetComponent<Image>();
+				if (image == null || !image.enabled || !t.gameObject.activeInHierarchy || !(t is RectTransform r)) continue;
+				Vector2 d = (Vector2)(p - t.position) + r.sizeDelta * 0.5f;
+				if (d.x >= 0 && d.x < r.sizeDelta.x && d.y >= 0 && d.y < r.sizeDelta.y) return t.gameObject;
+			}
+			return null;
 		}
 
 		/// <summary>A button's argument has the type of the method's parameter.</summary>

@@ -747,7 +747,7 @@ namespace Host
 			var r = Prefab("ReviewWindow");
 			r.Add<Image>();
 			Label("text", r.transform, "please review");
-			Button("review", r.transform, 0, 0).Add<CloseSnsWindow>();
+			Button("review", r.transform, 0, 0).Add<ReviewButton>();
 			Button("close", r.transform, 0, -100).Add<CloseSnsWindow>();
 			return r;
 		}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// お客様(またはおばあちゃん)の上に出るストーリーの吹き出し
-/// タップすると未見のストーリーを始める
+/// タップすると未見のストーリーを始める(無ければ消えるだけ)
 /// </summary>
 public class TalkHukidashi : MonoBehaviour {
 
@@ -31,6 +31,12 @@ public class TalkHukidashi : MonoBehaviour {
 		scriptManager.soundManagerScript.PlaySE( SoundManager.SE.TALK_HUKIDASHI_TAP );
 
 		int eventIndex = scriptManager.eventDataManagerScript.GetIsNewId( customerIndex );
+		//未見のストーリーがもう無い(図鑑で読んだ)ときは吹き出しだけ消す
+		if( eventIndex == -1 )
+		{
+			Destroy( gameObject );
+			return;
+		}
 		scriptManager.eventDataManagerScript.StartEvent( customerIndex, eventIndex );
 
 		//Newマークを削除

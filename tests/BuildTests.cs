@@ -13,7 +13,7 @@ public class BuildTests : Fresh
 		var s = Main();
 		var game = scriptManager.gameManagerScript;
 		s.Run("call buildWindow SetActive true");
-		Assert.Equal("いす", GameObject.Find("buildNode(Clone)/name").GetComponent<Text>().text);
+		Assert.Equal("椅子", GameObject.Find("buildNode(Clone)/name").GetComponent<Text>().text);
 		int money = game.money;
 		s.Run("call buildNode(Clone)[0]/buildButton OnClick");
 		Assert.Equal(money - 100, game.money);

@@ -26,6 +26,24 @@ public class BuildTests : Fresh
 	}
 
 	[Fact]
+	public void ARowCoveredForItsPrerequisiteTakesNoClick()
+	{
+		var s = Main();
+		s.Run("call DebugKun MoneyMax");
+		s.Run("call buildWindow SetActive true");
+		s.Run("wait 0.1");
+		int money = scriptManager.gameManagerScript.money;
+		s.Run("call buildNode(Clone)[2]/buildButton OnClick");
+		Assert.Equal(money, scriptManager.gameManagerScript.money);
+		Assert.False(scriptManager.buildManagerScript.IsBuild(2));
+		s.Run("call buildNode(Clone)[1]/buildButton OnClick");
+		s.Run("call buildWindow SetActive true");
+		s.Run("call buildNode(Clone)[2]/buildButton OnClick");
+		Assert.True(scriptManager.buildManagerScript.IsBuild(2));
+		Clean();
+	}
+
+	[Fact]
 	public void EachUpgradeAppliesItsEffect()
 	{
 		Main();

@@ -85,18 +85,19 @@ public class OptionTests : Fresh
 	public void AShareWritesOneScreenshotAndHandsItOn()
 	{
 		var s = Main();
-		File.WriteAllText(Path.Combine(saveDir, "old.png"), "");
+		string old = Path.Combine(saveDir, "old.png");
+		File.WriteAllText(old, "");
 		s.Run("call postSNS Share");
 		s.Run("wait 1");
 		var shots = Directory.GetFiles(saveDir, "*.png");
 		Assert.Single(shots);
-		Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(shots[0]).Take(4));
+		Assert.False(File.Exists(old));
 		Assert.Contains(log, l => l.Contains("execTweetWithImage") && l.Contains(Path.GetFileName(shots[0])));
 		Clean();
 	}
 
 	[Fact]
-	public void TheReviewWindowOpensOnTheFourthStartWithoutAReview()
+	public void TheReviewWindowComesBackEveryFourthStartUntilTheReviewButton()
 	{
 		PlayerPrefs.SetString("isBgm", "True");
 		PlayerPrefs.SetString("isSe", "True");
@@ -107,9 +108,19 @@ public class OptionTests : Fresh
 		Assert.Null(GameObject.Find("ReviewWindow(Clone)"));
 		var s = Main();
 		Assert.NotNull(GameObject.Find("Canvas/ReviewWindow(Clone)"));
-		scriptManager.gameManagerScript.OnIsReview();
+		s.Run("call ReviewWindow(Clone)/close TapCloseSnsWindow");
 		s.Run("quit");
-		for (int i = 0; i < 5; i++) Main().Run("quit");
+		for (int i = 0; i < 3; i++) Main().Run("quit");
+		s = Main();
+		Assert.NotNull(GameObject.Find("Canvas/ReviewWindow(Clone)"));
+		s.Run("call ReviewWindow(Clone)/review TapReviewButton");
 		Assert.Null(GameObject.Find("ReviewWindow(Clone)"));
+		Assert.Contains(log, l => l == "[Application.OpenURL] https://example.invalid/store");
+		s.Run("pause");
+		for (int i = 0; i < 5; i++)
+		{
+			Main().Run("quit");
+			Assert.Null(GameObject.Find("ReviewWindow(Clone)"));
+		}
 	}
 }

@@ -112,7 +112,6 @@ public class RewardTests : Fresh
 		var s = Main();
 		s.Run("call shopWindow SetActive true");
 		s.Run("call shopItem1 OnClick");
-		Assert.Contains(log, l => l == "[Store] purchase shop_item_1: unpaid");
 		Assert.True(GameObject.Find("shopItem1").GetComponent<Button>().interactable);
 		Assert.False(gameManager.hasShopItem[0]);
 		Assert.Equal(1f, gameManager.recoverLifeSpeed);

@@ -12,13 +12,16 @@ public class RuleTests : Fresh
 	{
 		var r = new GameObject("randomEntry").AddComponent<RandomEntry>();
 		Assert.Equal(-1, r.Get());
-		r.Add(3, 0);
+		r.Add(4, 9);
+		r.Add(3, 1);
+		r.Add(5, 0);
+		var picks = Enumerable.Range(0, 1000).Select(i => r.Get()).ToList();
+		Assert.InRange(picks.Count(p => p == 4), 850, 950);
+		Assert.DoesNotContain(5, picks);
 		r.Add(4, 5);
-		r.Add(4, 5);
-		for (int i = 0; i < 50; i++) Assert.Equal(4, r.Get());
 		r.Delete(4);
 		Assert.True(r.isExist(4));
-		Assert.Equal(2, r.Count());
+		Assert.Equal(3, r.Count());
 		r.Delete(4);
 		Assert.False(r.isExist(4));
 		Assert.False(r.isEmpty());

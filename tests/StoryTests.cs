@@ -7,10 +7,9 @@ using Xunit;
 /// <summary>Stories: opening them, the story bubble and the talk, the main story, the book's pages.</summary>
 public class StoryTests : Fresh
 {
-	[Fact]
-	public void AStoryBubbleOpensTheTalkAndTheCustomerLeaves()
+	/// <summary>Customer 3, the only one who comes, with its first story new: served, paid, and waiting with its story bubble.</summary>
+	baseCustomer CustomerWithAStory(Session s)
 	{
-		var s = Main();
 		var cm = scriptManager.customerManagerScript;
 		for (int i = 0; i < cm.paramList.Length; i++) cm.paramList[i].canEntry = i == 3;
 		scriptManager.eventDataManagerScript.OnEvent(3, 0);
@@ -26,6 +25,14 @@ public class StoryTests : Fresh
 		Until(() => GameObject.Find("payHukidashi(Clone)") != null, 30, "the pay bubble");
 		s.Run("tap payHukidashi(Clone)");
 		Assert.Equal(baseCustomer.STATE.STORY, customer.state);
+		return customer;
+	}
+
+	[Fact]
+	public void AStoryBubbleOpensTheTalkAndTheCustomerLeaves()
+	{
+		var s = Main();
+		var customer = CustomerWithAStory(s);
 		s.Run("tap storyHukidashi(Clone)");
 		Assert.NotNull(GameObject.Find("EventManager(Clone)"));
 		Assert.Null(GameObject.Find("EventManager(Clone)/skip"));
@@ -37,6 +44,24 @@ public class StoryTests : Fresh
 		Assert.Null(GameObject.Find("EventManager(Clone)"));
 		Assert.False(bachan.isStoryStop);
 		Until(() => customer == null, 30, "the customer leaving");
+		Clean();
+	}
+
+	[Fact]
+	public void AStoryBubbleWithTheStoryReadInTheBookJustGoes()
+	{
+		var s = Main();
+		var customer = CustomerWithAStory(s);
+		s.Run("call zukanWindow SetActive true");
+		s.Run("call zukan_customer3 OnClick");
+		s.Run("call zukanDetail(Clone)/story1 OnClick");
+		s.Run("call EventManager(Clone) Close");
+		s.Run("call zukanDetail(Clone)/closeButton OnClick");
+		s.Run("call zukanWindow/closeButton OnClick");
+		Assert.Equal(baseCustomer.STATE.OUT, customer.state);
+		s.Run("tap storyHukidashi(Clone)");
+		Assert.Null(GameObject.Find("storyHukidashi(Clone)"));
+		Assert.Null(GameObject.Find("EventManager(Clone)"));
 		Clean();
 	}
 
@@ -74,6 +99,22 @@ public class StoryTests : Fresh
 		Assert.False(events.isOpen(10, 2));
 		Frames(1);
 		Assert.NotNull(GameObject.Find("bachan/bachanStoryHukidashi(Clone)"));
+		Seconds(1.5f);
+		Assert.Contains(log, l => l == "[Sound] one shot se_JIN_TALK_NEW");
+	}
+
+	[Fact]
+	public void AnUnreadMainStoryKeepsBachansBubbleAfterARestartAndItsListOpens()
+	{
+		var s = Main();
+		scriptManager.eventDataManagerScript.OnEvent(3, 0);
+		s.Run("quit");
+		s = Restart();
+		Assert.NotNull(GameObject.Find("bachan/bachanStoryHukidashi(Clone)"));
+		s.Run("call zukanWindow SetActive true");
+		s.Run("call zukan_bachan OnClick");
+		Assert.NotNull(GameObject.Find("storyZukan(Clone)/story14"));
+		Clean();
 	}
 
 	[Fact]

@@ -793,19 +793,13 @@ namespace Host
 			em.messageWindow = Ui("messageWindow", e.transform).Add<VerticalLayoutGroup>();
 			Button("skip", e.transform, 250, 480);
 			Ui("canvasEffectReverse", e.transform);
-			var finish = Prefab("finishButton");
-			finish.Add<Image>();
-			finish.Add<Button>();
+			var finish = LastButton("finishButton");
 			finish.Add<finishButton>();
 			em.finishButton = (RectTransform)finish.transform;
-			var tanzaku = Prefab("tanzakuButton");
-			tanzaku.Add<Image>();
-			tanzaku.Add<Button>();
+			var tanzaku = LastButton("tanzakuButton");
 			tanzaku.Add<gotoTanzaku>().tanzakuDetail = TanzakuPrefab();
 			em.tanzakuButton = (RectTransform)tanzaku.transform;
-			var ending = Prefab("endingButton");
-			ending.Add<Image>();
-			ending.Add<Button>();
+			var ending = LastButton("endingButton");
 			var grp = Prefab("EndingGrp");
 			var move = grp.Add<EndingMove>();
 			move.endingBg = Pic("endingBg", grp.transform);
@@ -813,6 +807,16 @@ namespace Host
 			ending.Add<gotoEnding>().endingObject = grp;
 			em.endingButton = (RectTransform)ending.transform;
 			return e;
+		}
+
+		/// <summary>The button under a talk's last message; EventManager moves the messages up by its height, so they stay clear of it.</summary>
+		static GameObject LastButton(string name)
+		{
+			var b = Prefab(name);
+			b.Add<Image>();
+			b.Add<Button>();
+			((RectTransform)b.transform).sizeDelta = new Vector2(400, 160);
+			return b;
 		}
 
 		static RectTransform MessagePrefab(string name)

@@ -336,6 +336,10 @@ public class EventManager : MonoBehaviour
         scriptManager.soundManagerScript.PlaySE(SoundManager.SE.BUTTON_OK);
 
 
+        if (messageCountNow > 0)
+        {
+            messageWindows[messageWindows.Count - 1].SendMessage("SetText", message[messageCountNow - 1].msg);
+        }
         for (int i = messageCountNow; i < message.Count; i++)
         {
             moveMessageWindow(false);
@@ -351,6 +355,13 @@ public class EventManager : MonoBehaviour
             else
             {
                 lastButton = Instantiate(tanzakuButton);
+
+                scriptManager.customerManagerScript.SetClear(charIndex);
+                //ゾーンによる持ち帰りボタン追加
+                if (GameObject.Find("zukanDetail(Clone)") != null)
+                {
+                    GameObject.Find("zukanDetail(Clone)").GetComponent<zukanDetail>().showTanzakuIcon();
+                }
             }
 
         }

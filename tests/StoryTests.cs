@@ -2,6 +2,7 @@ using System.Linq;
 using Host;
 using StandIn;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Stories: opening them, the story bubble and the talk, the main story, the book's pages.</summary>
@@ -62,6 +63,30 @@ public class StoryTests : Fresh
 		s.Run("tap storyHukidashi(Clone)");
 		Assert.Null(GameObject.Find("storyHukidashi(Clone)"));
 		Assert.Null(GameObject.Find("EventManager(Clone)"));
+		Clean();
+	}
+
+	[Fact]
+	public void SkipShowsTheMessageBeingTypedWholeAndSkippingTheLastStoryClearsTheCustomer()
+	{
+		var s = Main();
+		foreach (var m in new[] { "EventMax", "CustomerFlagON" }) s.Run("call DebugKun " + m);
+		s.Run("call zukanWindow SetActive true");
+		s.Run("call zukan_customer3 OnClick");
+		s.Run("call zukanDetail(Clone)/story1 OnClick");
+		s.Run("wait 0.3");
+		s.Run("call EventManager(Clone) OnSkip");
+		var texts = GameObject.Find("EventManager(Clone)/messageWindow").transform.Cast<Transform>().Select(t => t.Find("text")).Where(t => t != null).Select(t => t.GetComponent<Text>().text).Reverse();
+		Assert.Equal(Enumerable.Range(0, 3).Select(i => scriptManager.eventDataManagerScript.GetMessage(3, 0, i)), texts);
+		s.Run("wait 1");
+		s.Run("call finishButton(Clone) OnClick");
+		Assert.False(GameObject.Find("zukanDetail(Clone)").GetComponent<zukanDetail>().tanzakuIcon.activeSelf);
+		s.Run("call zukanDetail(Clone)/story3 OnClick");
+		s.Run("wait 0.5");
+		s.Run("call EventManager(Clone) OnSkip");
+		Assert.NotNull(GameObject.Find("tanzakuButton(Clone)"));
+		Assert.True(scriptManager.customerManagerScript.isClear(3));
+		Assert.NotNull(GameObject.Find("zukanDetail(Clone)/tanzakuIcon"));
 		Clean();
 	}
 

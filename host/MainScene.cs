@@ -209,7 +209,7 @@ namespace Host
 			b.idelAnim = Enumerable.Range(0, 4).Select(i => Tex("bachan_idle" + i)).ToArray();
 			b.sleepAnim = Enumerable.Range(0, 4).Select(i => Tex("bachan_sleep" + i)).ToArray();
 			b.drinkAnim = Enumerable.Range(0, 6).Select(i => Tex("bachan_drink" + i)).ToArray();
-			b.washAnim = Enumerable.Range(0, 7).Select(i => Tex("bachan_wash" + i)).ToArray();
+			b.washAnim = Enumerable.Range(0, 6).Select(i => Tex("bachan_wash" + i)).ToArray();
 			b.storyRequest = StoryBubblePrefab("bachanStoryHukidashi", 60);
 
 			var doorObj = Go("door", null, 400, 240, -2);

@@ -42,7 +42,7 @@ public class bachan : MonoBehaviour {
     public int[] drinkAnimIndex = new int[] { 1, 1, 2, 3, 4, 5, 6, 6, 6, 6, 6, 6, 5, 4, 3, 2 };
 
 	public Texture2D[] washAnim = new Texture2D[6];
-	public int[] washAnimIndex = new int[] { 1, 2, 3, 4, 5, 6, 7,2,1 ,2, 1, 2, 1, 2, 1, 2 };
+	public int[] washAnimIndex = new int[] { 1, 2, 3, 4, 5, 6, 6,2,1 ,2, 1, 2, 1, 2, 1, 2 };
 
 	private int animIndex = 0;
 	private float animTime = 0;

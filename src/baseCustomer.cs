@@ -281,7 +281,7 @@ public class baseCustomer : MonoBehaviour
                     if (eatObject[i] != null)
                     {
                         //食事時間減らす
-                        plusEatTime += Time.deltaTime * eatSpeed + clickPlusCount;
+                        plusEatTime = Time.deltaTime * eatSpeed + clickPlusCount;
                         eatTime[i] -= plusEatTime;
                         //食事タイマーのプラス
                         if (timer)

@@ -35,6 +35,32 @@ public class LoopTests : Fresh
 		Clean();
 	}
 
+	[Fact]
+	public void EachOfTwoDishesTakesItsFullEatingTime()
+	{
+		var s = Main();
+		var cm = scriptManager.customerManagerScript;
+		for (int i = 0; i < cm.paramList.Length; i++) cm.paramList[i].canEntry = i == 3;
+		foreach (int row in new[] { 0, 1 })
+		{
+			s.Run("call foodWindow SetActive true");
+			s.Run("call foodNode(Clone)[" + row + "]/cookButton OnClick");
+			s.Run("call cookWindow(Clone)/cookWindowButton OnClick");
+		}
+		Until(() => GameObject.FindGameObjectsWithTag("Customer").Length > 0, 120, "customer 3");
+		cm.spanMin = cm.spanMax = cm.spanTime = 1000;
+		Until(() => GameObject.Find("requestObj(Clone)") != null, 60, "an order");
+		var customer = GameObject.FindGameObjectsWithTag("Customer")[0].GetComponent<baseCustomer>();
+		s.Run("tap requestObj(Clone)");
+		Until(() => GameObject.Find("requestObj(Clone)") != null, 30, "a second order while eating");
+		s.Run("tap requestObj(Clone)");
+		int served = Engine.FrameCount;
+		Assert.NotNull(customer.eatObject[1]);
+		Until(() => customer.eatObject[1] == null, 30, "the second dish eaten");
+		Assert.InRange((Engine.FrameCount - served) * Engine.FrameStep, 9, 10.5);
+		Clean();
+	}
+
 	static customerManager.PARAM Guest(int id, bool child = false, params int[] fav)
 	{
 		var p = new customerManager.PARAM { ID = id, isChild = child };

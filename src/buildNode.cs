@@ -41,7 +41,7 @@ public class buildNode : MonoBehaviour {
 		// replacing the white colour Init set.
 		costText.color = scriptManager.fontManagerScript.GetColor (fontManager.FONTCOLOR.OUTLINEBROWN);
 		shopLevelText.color = scriptManager.fontManagerScript.GetColor (fontManager.FONTCOLOR.OUTLINEBROWN);
-		button.interactable = true;
+		button.interactable = !cover.enabled;
 		if (scriptManager.gameManagerScript.money < scriptManager.buildManagerScript.GetCost (ID)) {
 			costText.color = scriptManager.fontManagerScript.GetColor(fontManager.FONTCOLOR.RED);
 		}

@@ -32,6 +32,7 @@ public class BuildTests : Fresh
 		s.Run("call DebugKun MoneyMax");
 		s.Run("call buildWindow SetActive true");
 		s.Run("wait 0.1");
+		Assert.False(Session.Find("buildNode(Clone)[2]/buildButton").GetComponent<Button>().interactable);
 		int money = scriptManager.gameManagerScript.money;
 		s.Run("call buildNode(Clone)[2]/buildButton OnClick");
 		Assert.Equal(money, scriptManager.gameManagerScript.money);

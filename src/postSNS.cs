@@ -100,8 +100,13 @@ public class postSNS : MonoBehaviour {
 	}
 
 	public void Share(){
+		if(isRunning == true){
+			return;
+		}
 		TakeScreenShot();
-		Invoke("SharePost", 0.3f);
+		if(isRunning == true){
+			Invoke("SharePost", 0.3f);
+		}
 	}
 
 	private void SharePost(){

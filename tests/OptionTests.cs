@@ -88,11 +88,12 @@ public class OptionTests : Fresh
 		string old = Path.Combine(saveDir, "old.png");
 		File.WriteAllText(old, "");
 		s.Run("call postSNS Share");
+		s.Run("call postSNS Share");
 		s.Run("wait 1");
 		var shots = Directory.GetFiles(saveDir, "*.png");
 		Assert.Single(shots);
 		Assert.False(File.Exists(old));
-		Assert.Contains(log, l => l.Contains("execTweetWithImage") && l.Contains(Path.GetFileName(shots[0])));
+		Assert.Contains(Path.GetFileName(shots[0]), Assert.Single(log, l => l.Contains("execTweetWithImage")));
 		Clean();
 	}
 

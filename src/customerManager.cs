@@ -872,11 +872,11 @@ public class customerManager : MonoBehaviour {
             {
                 paramList[customerIndex].satisfaction = PlayerPrefs.GetInt("satisfaction" + customerIndex);
 
-                paramList[customerIndex].isNew = bool.Parse(PlayerPrefs.GetString("paramListIsNew" + customerIndex));
-                paramList[customerIndex].isNewComer = bool.Parse(PlayerPrefs.GetString("paramListIsNewComer" + customerIndex));
-                paramList[customerIndex].isClear = bool.Parse(PlayerPrefs.GetString("paramListIsClear" + customerIndex));
-                paramList[customerIndex].isOpen = bool.Parse(PlayerPrefs.GetString("paramListIsOpen" + customerIndex));
-                paramList[customerIndex].isInShop = bool.Parse(PlayerPrefs.GetString("paramListIsInShop" + customerIndex));
+                paramList[customerIndex].isNew = bool.Parse(PlayerPrefs.GetString("paramListIsNew" + customerIndex, paramList[customerIndex].isNew.ToString()));
+                paramList[customerIndex].isNewComer = bool.Parse(PlayerPrefs.GetString("paramListIsNewComer" + customerIndex, paramList[customerIndex].isNewComer.ToString()));
+                paramList[customerIndex].isClear = bool.Parse(PlayerPrefs.GetString("paramListIsClear" + customerIndex, paramList[customerIndex].isClear.ToString()));
+                paramList[customerIndex].isOpen = bool.Parse(PlayerPrefs.GetString("paramListIsOpen" + customerIndex, paramList[customerIndex].isOpen.ToString()));
+                paramList[customerIndex].isInShop = bool.Parse(PlayerPrefs.GetString("paramListIsInShop" + customerIndex, paramList[customerIndex].isInShop.ToString()));
             }
             for (int i = 0; i < isUsedPlace.Length; ++i)
             {

@@ -551,11 +551,11 @@ public class eventDataManager : MonoBehaviour
             {
                 for (int j = 0; j < eventOpen[i].isOpen.Length; j++)
                 {
-                    eventOpen[i].isOpen[j] = bool.Parse(PlayerPrefs.GetString(i.ToString() + "eventOpenIsOpen" + j.ToString()));
+                    eventOpen[i].isOpen[j] = bool.Parse(PlayerPrefs.GetString(i.ToString() + "eventOpenIsOpen" + j.ToString(), eventOpen[i].isOpen[j].ToString()));
                 }
                 for (int j = 0; j < eventOpen[i].isNew.Length; j++)
                 {
-                    eventOpen[i].isNew[j] = bool.Parse(PlayerPrefs.GetString(i.ToString() + "eventOpenIsNew" + j.ToString()));
+                    eventOpen[i].isNew[j] = bool.Parse(PlayerPrefs.GetString(i.ToString() + "eventOpenIsNew" + j.ToString(), eventOpen[i].isNew[j].ToString()));
                 }
             }
         }

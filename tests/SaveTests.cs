@@ -59,6 +59,23 @@ public class SaveTests : Fresh
 	}
 
 	[Fact]
+	public void ASaveFromBeforeTheLastStoryAndCustomerWereAddedLoads()
+	{
+		var s = Main();
+		scriptManager.eventDataManagerScript.OnEvent(3, 0);
+		int money = scriptManager.gameManagerScript.money;
+		s.Run("quit");
+		for (int i = 0; i <= 10; i++)
+			foreach (string key in new[] { i + "eventOpenIsOpen13", i + "eventOpenIsNew13", "10eventOpenIsOpen" + i, "10eventOpenIsNew" + i, "paramListIsNew10", "paramListIsOpen10" }) PlayerPrefs.DeleteKey(key);
+		PlayerPrefs.Save();
+		Restart();
+		Assert.True(scriptManager.eventDataManagerScript.isOpen(3, 0));
+		Assert.False(scriptManager.eventDataManagerScript.isOpen(3, 13));
+		Assert.Equal(money, scriptManager.gameManagerScript.money);
+		Clean();
+	}
+
+	[Fact]
 	public void CustomersCameWhileAwayOnePerHalfHourUpToTheFreeSeats()
 	{
 		Main().Run("quit");

@@ -38,7 +38,7 @@ public class localNotification : MonoBehaviour {
 		
 		#if UNITY_IOS
 		addLocalNotificationiOS(tag, time);
-		#elif UNITY_ANDROID
+		#elif UNITY_ANDROID && !UNITY_EDITOR
 		addLocalNotificationAndroid(tag, time);
 		#endif
 	}
@@ -53,10 +53,12 @@ public class localNotification : MonoBehaviour {
 	}
 	
 	public void CancelLocalNotification() {
+		#if UNITY_ANDROID && !UNITY_EDITOR
 		using (AndroidJavaObject activity = new AndroidJavaObject("net.prirobex.localnotification.localNotification")) {
 			for(int i = 0; i < message.Length; i++){
 				activity.Call("cancelLocalNotification", i);
 			}
 		}
+		#endif
 	}
 }

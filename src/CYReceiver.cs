@@ -104,7 +104,7 @@ public class CYReceiver : MonoBehaviour
 
 		scriptManager.soundManagerScript.PlaySE (SoundManager.SE.BUTTON_OK);
 		GameObject adPrefab = GameObject.Find ("AdMobMediationController");
-		adPrefab.GetComponent<AdMobMediationController>().ShowRewardedVideo ();
+		if (adPrefab) adPrefab.GetComponent<AdMobMediationController>().ShowRewardedVideo ();
 		if (adPrefab) {
 			Debug.Log ("ad prefab is not null--------------------------------09-01-----");
 		}

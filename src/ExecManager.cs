@@ -75,11 +75,9 @@ public class ExecManager : MonoBehaviour
 		double beforeExecTime = GetCount() * GetSpanBase(); //今まで行ってきた処理時間
 		elapse = elapseSec - beforeExecTime; //何秒経っているか
 		double elapseTemp = elapse; //実際の経過時間 どこまでやってきたか？の判定用
-		// The integer casts truncate: a spanBase below 1 skips counting entirely, and a spanBase
-		// of 2.5 divides as 2.
-		if( (int)GetSpanBase() != 0 )
+		if( GetSpanBase() != 0 )
 		{
-			int overCount = (int)elapse / (int)GetSpanBase(); //何度も処理してる場合はオーバライドとして処理を継続
+			int overCount = (int)( elapse / GetSpanBase() ); //何度も処理してる場合はオーバライドとして処理を継続
 			//この時点でelapseがBaseSecondを超えていた場合はここで処理回数を計算できてよい
 			elapseTemp = elapse - ( overCount * GetSpanBase() );
 			while( overCount > 0 )

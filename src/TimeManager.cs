@@ -106,15 +106,14 @@ public class TimeManager : MonoBehaviour {
 	/// <returns>経過時間 [秒]</returns>
 	public	double GetElapseSec(long start, long to){
 		AwakeTest();
-		// A tick is 100 ns, so the division yields seconds; being long division, it drops
-		// fractions before the double conversion. For example, 25,000,000 ticks becomes 2, and in
-		// x1min mode (factor 60) the result is 120.
-		double elapseSec = (to - start) / 10000000;
+		// A tick is 100 ns, so the division yields seconds. For example, 25,000,000 ticks becomes
+		// 2.5, and in x1min mode (factor 60) the result is 150.
+		double elapseSec = (to - start) / 10000000.0;
 		return elapseSec * timeSpeed;
 	}
 	public	double GetElapseSec(long start){
 		AwakeTest();
-		double elapseSec = (System.DateTime.Now.Ticks - start) / 10000000;
+		double elapseSec = (System.DateTime.Now.Ticks - start) / 10000000.0;
 		return elapseSec * timeSpeed;
 	}
 	public	double GetTimeSpeed(){

@@ -40,7 +40,7 @@ public class foodRequest : MonoBehaviour {
 		for(int i = 0 ; i < requestNum; i++){
 
 			Vector3 requestPosition = transform.position;
-			Quaternion playerRotation = new Quaternion ();
+			Quaternion playerRotation = Quaternion.identity;
 
 			switch (i) {
 			case 0:

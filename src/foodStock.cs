@@ -40,7 +40,7 @@ public class foodStock : MonoBehaviour {
 		image.sprite = scriptManager.foodManagerScript.GetSprite (foodID);
 		foodNum = num;
 		numText.text = foodNum.ToString();
-		reserveNum = 0;
+		reserveNum = reserve;
 	}
 
 	// 消費

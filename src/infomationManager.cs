@@ -121,7 +121,7 @@ public class infomationManager : MonoBehaviour {
 
 	public void EntryNewCutomerInfo(int customerID)
 	{
-		if(addEventList.Count == 0)
+		if(newCutomerList.Count == 0)
 		{
 			newCutomerInfoWaitTime = 1.0f;
 		}

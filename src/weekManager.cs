@@ -107,7 +107,7 @@ public class weekManager : MonoBehaviour {
 		{
 			scriptManager.weekExecManagerScript.StartExec( 0 );
 			nextDayTimeText = GameObject.Find( "nextDayTimeText" );
-			nextDayTimeText.SendMessage( "SetText", weekString[( int )nowDay] );
+			GameObject.Find( "dayText" ).SendMessage( "SetText", weekString[( int )nowDay] );
 		}
 	}
 }

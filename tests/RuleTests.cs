@@ -91,10 +91,10 @@ public class RuleTests : Fresh
 		Engine.BuildScene(() => tm = new GameObject("TimeManager").AddComponent<TimeManager>());
 		Frames(1);
 		long start = 0, to = 25000000;
-		Assert.Equal(2, tm.GetElapseSec(start, to));
+		Assert.Equal(2.5, tm.GetElapseSec(start, to));
 		tm.timeSpeedMode = TimeManager.TimeSpeed.x1min;
 		Frames(1);
-		Assert.Equal(120, tm.GetElapseSec(start, to));
+		Assert.Equal(150, tm.GetElapseSec(start, to));
 		Assert.Equal(10f, Time.timeScale);
 	}
 

@@ -42,6 +42,23 @@ public abstract class Fresh : IDisposable
 		return s;
 	}
 
+	/// <summary>Customer 3 as the only one who comes: the given food rows cooked, and the customer seated with its first order.</summary>
+	protected baseCustomer Customer3Orders(Host.Session s, params int[] rows)
+	{
+		var cm = scriptManager.customerManagerScript;
+		for (int i = 0; i < cm.paramList.Length; i++) cm.paramList[i].canEntry = i == 3;
+		foreach (int row in rows)
+		{
+			s.Run("call foodWindow SetActive true");
+			s.Run("call foodNode(Clone)[" + row + "]/cookButton OnClick");
+			s.Run("call cookWindow(Clone)/cookWindowButton OnClick");
+		}
+		Until(() => GameObject.FindGameObjectsWithTag("Customer").Length > 0, 120, "customer 3");
+		cm.spanMin = cm.spanMax = cm.spanTime = 1000;
+		Until(() => GameObject.Find("requestObj(Clone)") != null, 60, "an order");
+		return GameObject.FindGameObjectsWithTag("Customer")[0].GetComponent<baseCustomer>();
+	}
+
 	/// <summary>Runs frames until the condition holds; fails after the given seconds of game time.</summary>
 	protected void Until(Func<bool> condition, float seconds, string what)
 	{

@@ -39,18 +39,7 @@ public class LoopTests : Fresh
 	public void EachOfTwoDishesTakesItsFullEatingTime()
 	{
 		var s = Main();
-		var cm = scriptManager.customerManagerScript;
-		for (int i = 0; i < cm.paramList.Length; i++) cm.paramList[i].canEntry = i == 3;
-		foreach (int row in new[] { 0, 1 })
-		{
-			s.Run("call foodWindow SetActive true");
-			s.Run("call foodNode(Clone)[" + row + "]/cookButton OnClick");
-			s.Run("call cookWindow(Clone)/cookWindowButton OnClick");
-		}
-		Until(() => GameObject.FindGameObjectsWithTag("Customer").Length > 0, 120, "customer 3");
-		cm.spanMin = cm.spanMax = cm.spanTime = 1000;
-		Until(() => GameObject.Find("requestObj(Clone)") != null, 60, "an order");
-		var customer = GameObject.FindGameObjectsWithTag("Customer")[0].GetComponent<baseCustomer>();
+		var customer = Customer3Orders(s, 0, 1);
 		s.Run("tap requestObj(Clone)");
 		Until(() => GameObject.Find("requestObj(Clone)") != null, 30, "a second order while eating");
 		s.Run("tap requestObj(Clone)");

@@ -11,16 +11,8 @@ public class StoryTests : Fresh
 	/// <summary>Customer 3, the only one who comes, with its first story new: served, paid, and waiting with its story bubble.</summary>
 	baseCustomer CustomerWithAStory(Session s)
 	{
-		var cm = scriptManager.customerManagerScript;
-		for (int i = 0; i < cm.paramList.Length; i++) cm.paramList[i].canEntry = i == 3;
 		scriptManager.eventDataManagerScript.OnEvent(3, 0);
-		s.Run("call foodWindow SetActive true");
-		s.Run("call foodNode(Clone)[0]/cookButton OnClick");
-		s.Run("call cookWindow(Clone)/cookWindowButton OnClick");
-		Until(() => GameObject.FindGameObjectsWithTag("Customer").Length > 0, 120, "customer 3");
-		cm.spanMin = cm.spanMax = cm.spanTime = 1000;
-		Until(() => GameObject.Find("requestObj(Clone)") != null, 60, "an order");
-		var customer = GameObject.FindGameObjectsWithTag("Customer")[0].GetComponent<baseCustomer>();
+		var customer = Customer3Orders(s, 0);
 		Assert.Equal(3, customer.param.ID);
 		s.Run("tap requestObj(Clone)");
 		Until(() => GameObject.Find("payHukidashi(Clone)") != null, 30, "the pay bubble");

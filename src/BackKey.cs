@@ -88,7 +88,7 @@ public class BackKey : MonoBehaviour
                 return;
             }
 
-            backKeyData = Instantiate(backKeyPrefab) as GameObject;
+            backKeyData = Instantiate(backKeyPrefab);
             // CloseSnsWindow looks for the panel by this name.
             backKeyData.name = "BackKeyPanel";
             // Passing false keeps the prefab's local layout instead of its world position.

@@ -67,9 +67,9 @@ public class HelpManager : MonoBehaviour {
 
 		// タッチ状態
 		Vector3 target = Camera.main.WorldToScreenPoint (transform.localPosition);
-		Vector3 pos = (Vector3)Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, target.z));
+		Vector3 pos = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, target.z));
 
-		touchPosition = (Vector2)pos;
+		touchPosition = pos;
 
 		TapButtonDawn ();
 		TapButton ();

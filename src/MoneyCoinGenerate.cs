@@ -12,7 +12,7 @@ public class MoneyCoinGenerate : MonoBehaviour {
 
 		int createInt = Random.Range (createMin*scriptManager.shopLvManagerScript.GetLv (), createMax*scriptManager.shopLvManagerScript.GetLv ());
 		for (int i = 0; i < createInt; i++) {
-			GameObject queObjInst = (GameObject)Instantiate (createObj,new Vector3 (Camera.main.transform.position.x+Random.Range (-100.0f,100.0f), Random.Range (-200.0f, 200.0f), 0), Quaternion.identity);
+			GameObject queObjInst = Instantiate (createObj,new Vector3 (Camera.main.transform.position.x+Random.Range (-100.0f,100.0f), Random.Range (-200.0f, 200.0f), 0), Quaternion.identity);
 			queObjInst.transform.SetParent(GameObject.Find("Canvas").transform);
 
 			queObjInst.GetComponent<GoldHorn> ().SetXPMode(false);
@@ -24,7 +24,7 @@ public class MoneyCoinGenerate : MonoBehaviour {
 
 		int createInt = INDEX;
 		for (int i = 0; i < createInt; i++) {
-			GameObject queObjInst = (GameObject)Instantiate (createObj,new Vector3 (Camera.main.transform.position.x+Random.Range (-100.0f,100.0f), Random.Range (-200.0f, 200.0f), 0), Quaternion.identity);
+			GameObject queObjInst = Instantiate (createObj,new Vector3 (Camera.main.transform.position.x+Random.Range (-100.0f,100.0f), Random.Range (-200.0f, 200.0f), 0), Quaternion.identity);
 			queObjInst.transform.SetParent(GameObject.Find("Canvas").transform);
 
 			queObjInst.GetComponent<GoldHorn> ().SetXPMode(false);

@@ -51,7 +51,7 @@ public class OptionButton : MonoBehaviour {
 	}
 
 	public void TapHelpButton(){
-		GameObject queObjInst = (GameObject)Instantiate (helpPrefab);
+		GameObject queObjInst = Instantiate (helpPrefab);
 		queObjInst.transform.SetParent(GameObject.Find("Canvas").transform);
 	}
 	public void TapTOSButton(){

@@ -16,7 +16,7 @@ public class buildContent : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		for (int i = 0; i < listNum; i++) {
-			RectTransform item = Instantiate (prefab) as RectTransform;
+			RectTransform item = Instantiate (prefab);
 
 			item.SetParent (transform, false);
 

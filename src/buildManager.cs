@@ -143,7 +143,7 @@ public class buildManager : MonoBehaviour {
 			// assigned.
 			scriptManager.effectManagerScript.EntryAddBuildEffect (buildObj [id].transform.position);
 
-			GameObject buildInfomation = Instantiate (buildInfoUI) as GameObject;
+			GameObject buildInfomation = Instantiate (buildInfoUI);
 			// addInfomation[id] is a localization key, not display text.
 			buildInfomation.GetComponent<buildInfomation> ().SetText (scriptManager.localizeManagerScript.GetString (addInfomation [id]));
 

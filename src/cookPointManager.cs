@@ -126,8 +126,8 @@ public class cookPointManager : MonoBehaviour
     {
 		if( PlayerPrefs.HasKey( "lifeMax" ) == true )
         {
-			lifeMax = (int)PlayerPrefs.GetInt( "lifeMax" );
-			lifeNow = (int)PlayerPrefs.GetInt( "lifeNow" );
+			lifeMax = PlayerPrefs.GetInt( "lifeMax" );
+			lifeNow = PlayerPrefs.GetInt( "lifeNow" );
 			lifeMax = Mathf.Min( lifeMax, 44 );
 		}
 		setText ();

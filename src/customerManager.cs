@@ -227,7 +227,7 @@ public class customerManager : MonoBehaviour {
 
     public void CreateCustomer( int index = -1)
     {
-        GameObject obj = (GameObject)Instantiate(customerObject);
+        GameObject obj = Instantiate(customerObject);
         obj.transform.parent = GameObject.Find("InputManager").transform;
         if (index != -1)
         {
@@ -747,7 +747,7 @@ public class customerManager : MonoBehaviour {
         {
             if (emptyPlace > 0)
             {
-                GameObject obj = (GameObject)Instantiate(customerObject);
+                GameObject obj = Instantiate(customerObject);
                 obj.transform.parent = GameObject.Find("InputManager").transform;
                 obj.GetComponent<customer>().BackGroundStart((weekManager.DAY)dayIndex);
                 obj.GetComponent<customer>().OnIsBackGroundCustomer();

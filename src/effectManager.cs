@@ -148,7 +148,7 @@ public class effectManager : MonoBehaviour
         }
 
         //エフェクトを作成して移動(移動はもっとあとでよい)
-        nowEmote[side] = Instantiate(effectList[index], Vector3.zero, Quaternion.identity) as GameObject;
+        nowEmote[side] = Instantiate(effectList[index], Vector3.zero, Quaternion.identity);
         nowEmote[side].transform.parent = target.transform;
         if (index == 4)
         {
@@ -221,7 +221,7 @@ public class effectManager : MonoBehaviour
         generatePosition.y += offsetY;
         generatePosition.z = z;
 
-        charTapEffect = Instantiate(effectList[7], generatePosition, Quaternion.identity) as GameObject;
+        charTapEffect = Instantiate(effectList[7], generatePosition, Quaternion.identity);
         charTapEffectTime = 2.0f;
     }
 

@@ -88,7 +88,7 @@ public class eventDataManager : MonoBehaviour
             bachan.isStoryStop = true;
         }
 
-        GameObject EventManager = (GameObject)Instantiate(eventManagerPrefab);
+        GameObject EventManager = Instantiate(eventManagerPrefab);
         GameObject Canvas = GameObject.Find("Canvas");
         EventManager.transform.SetParent(Canvas.transform, false);
 
@@ -337,7 +337,7 @@ public class eventDataManager : MonoBehaviour
                 OnEvent(mainStoryID, i);
 
                 // ストーリー追加通知を表示する
-                GameObject StoryInfo = (GameObject)Instantiate(storyInfoPrefab);
+                GameObject StoryInfo = Instantiate(storyInfoPrefab);
                 StoryInfo.transform.SetParent(GameObject.Find("Canvas").transform, false);
 
                 // ばっちゃーんに吹き出しを作ってもらう

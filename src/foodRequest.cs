@@ -59,7 +59,7 @@ public class foodRequest : MonoBehaviour {
 				break;
 			}
 
-			GameObject obj = (GameObject)Instantiate (requestObj, requestPosition, playerRotation);
+			GameObject obj = Instantiate (requestObj, requestPosition, playerRotation);
 			requestID [i] = id;
 			requestObjList [i] = obj;
 

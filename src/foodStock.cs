@@ -146,7 +146,7 @@ public class foodStock : MonoBehaviour {
 	public void ONTap01(){
 	
 	
-		GameObject obj = (GameObject)Instantiate (cookWindow);
+		GameObject obj = Instantiate (cookWindow);
 		obj.transform.SetParent (GameObject.Find ("FoodDetail").transform, false);
 	
 		obj.SendMessage ("SetFoodID", GameObject.Find ("Canvas/Image(Clone)").GetComponent<MyTest01> ().index);

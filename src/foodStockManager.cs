@@ -33,7 +33,7 @@ public class foodStockManager : MonoBehaviour {
 			foodTimer script = GameObject.Find("foodTimer").GetComponent<foodTimer>();
 			script.Add (id, isDoubleXP);
 		} else {
-			objFT = (GameObject)Instantiate (foodTimerPrefab);
+			objFT = Instantiate (foodTimerPrefab);
 			objFT.transform.SetParent (GameObject.Find ("food").transform, false);
 			foodTimer script = objFT.GetComponent<foodTimer> ();
 			objFT.name = "foodTimer";
@@ -69,7 +69,7 @@ public class foodStockManager : MonoBehaviour {
 				GameObject canvasObj = GameObject.Find ("Canvas");
 				string positionName = "foodposition";
 				positionName += (i+1).ToString ();
-				GameObject obj = (GameObject)Instantiate (foodPrefab, transform.position, Quaternion.identity);
+				GameObject obj = Instantiate (foodPrefab, transform.position, Quaternion.identity);
 				obj.transform.SetParent (canvasObj.transform, false);
 				Vector3 position = GameObject.Find (positionName).transform.position;
 				obj.transform.position = position;
@@ -425,7 +425,7 @@ public class foodStockManager : MonoBehaviour {
 				GameObject canvasObj = GameObject.Find ("Canvas");
 				string positionName = "foodposition";
 				positionName += (i + 1).ToString ();
-				GameObject obj = (GameObject)Instantiate (foodPrefab, transform.position, Quaternion.identity);
+				GameObject obj = Instantiate (foodPrefab, transform.position, Quaternion.identity);
 				obj.transform.SetParent (canvasObj.transform, false);
 				Vector3 position = GameObject.Find (positionName).transform.position;
 				obj.transform.position = position;
@@ -436,7 +436,7 @@ public class foodStockManager : MonoBehaviour {
 		}
 
 		if (PlayerPrefs.HasKey ("isFoodTimer") && PlayerPrefs.GetInt ("isFoodTimer") == 1) {
-			GameObject objFT = (GameObject)Instantiate (foodTimerPrefab);
+			GameObject objFT = Instantiate (foodTimerPrefab);
 			objFT.transform.SetParent (GameObject.Find ("food").transform, false);
 			foodTimer script = objFT.GetComponent<foodTimer> ();
 			objFT.name = "foodTimer";

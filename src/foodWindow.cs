@@ -56,7 +56,7 @@ public class foodWindow : MonoBehaviour {
     {
         if (compData == null)
         {
-            compData = (GameObject)Instantiate(compPrefab);
+            compData = Instantiate(compPrefab);
             compData.transform.SetParent(this.transform);
         }
     }
@@ -70,10 +70,10 @@ public class foodWindow : MonoBehaviour {
         {
             isFirstCompCreate = true;
             PlayerPrefs.SetInt("isFirstCompCreate",1);
-            compData = (GameObject)Instantiate(compPrefab);
+            compData = Instantiate(compPrefab);
             compData.transform.SetParent(this.transform);
 
-            GameObject obj = (GameObject)Instantiate(effectPrefab);
+            GameObject obj = Instantiate(effectPrefab);
             obj.transform.SetParent(this.transform);
         }
     }

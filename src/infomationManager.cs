@@ -113,7 +113,7 @@ public class infomationManager : MonoBehaviour {
 		Vector3 localPos = new Vector3(startX, -127, 0);
 		
 		GameObject canvas = GameObject.Find("Canvas");
-		GameObject effect = Instantiate(addEventWindow) as GameObject;
+		GameObject effect = Instantiate(addEventWindow);
 		effect.transform.SetParent(canvas.transform, false);
 		effect.transform.localPosition = localPos;	
 		effect.GetComponent<eventInfomation>().SetInfo(customerID, eventID);
@@ -134,7 +134,7 @@ public class infomationManager : MonoBehaviour {
 		Vector3 localPos = new Vector3(startX, -127, 0);
 		
 		GameObject canvas = GameObject.Find("Canvas");
-		GameObject effect = Instantiate(NewCutomerWindow) as GameObject;
+		GameObject effect = Instantiate(NewCutomerWindow);
 		effect.transform.SetParent(canvas.transform, false);
 		effect.transform.localPosition = localPos;	
 		effect.SendMessage("SetInfo", customerID);
@@ -155,7 +155,7 @@ public class infomationManager : MonoBehaviour {
 		Vector3 localPos = new Vector3(startX, 306, 0);
 		
 		GameObject canvas = GameObject.Find("Canvas");
-		GameObject effect = Instantiate(levelUpWindow) as GameObject;
+		GameObject effect = Instantiate(levelUpWindow);
 		effect.transform.SetParent(canvas.transform, false);
 		effect.transform.localPosition = localPos;	
 		effect.SendMessage("SetInfo", foodID);
@@ -176,7 +176,7 @@ public class infomationManager : MonoBehaviour {
 		Vector3 localPos = new Vector3(startX, 90, 0);
 		
 		GameObject canvas = GameObject.Find("Canvas");
-		GameObject effect = Instantiate(addFoodWindow) as GameObject;	
+		GameObject effect = Instantiate(addFoodWindow);	
 		effect.transform.SetParent(canvas.transform, false);
 		effect.transform.localPosition = localPos;	
 		effect.SendMessage("SetInfo", foodID);
@@ -185,28 +185,28 @@ public class infomationManager : MonoBehaviour {
 	public void CreateNoSpaceInfo()
 	{
 		GameObject canvas = GameObject.Find("Canvas");
-		GameObject effect = Instantiate(noSpaceInfo) as GameObject;	
+		GameObject effect = Instantiate(noSpaceInfo);	
 		effect.transform.SetParent(canvas.transform, false);
 	}
 
 	public void CreateNoMoneyInfo()
 	{
 		GameObject canvas = GameObject.Find("Canvas");
-		GameObject effect = Instantiate(noMoneyInfo) as GameObject;	
+		GameObject effect = Instantiate(noMoneyInfo);	
 		effect.transform.SetParent(canvas.transform, false);
 	}
 
 	public void CreateNoLifeInfo()
 	{
 		GameObject canvas = GameObject.Find("Canvas");
-		GameObject effect = Instantiate(noLifeInfo) as GameObject;	
+		GameObject effect = Instantiate(noLifeInfo);	
 		effect.transform.SetParent(canvas.transform, false);
 	}
 
 	public void CreateErrorInfo(string msg)
 	{
 		GameObject canvas = GameObject.Find("Canvas");
-		GameObject effect = Instantiate(errorInfo) as GameObject;	
+		GameObject effect = Instantiate(errorInfo);	
 		effect.GetComponent<infomation>().SetText(msg);
 		effect.transform.SetParent(canvas.transform, false);
 	}

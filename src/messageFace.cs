@@ -68,7 +68,7 @@ public class messageFace : MonoBehaviour {
 		}
 		textRect.localPosition = new Vector3(addPosX, -37f, 0);
 		textRect.sizeDelta = new Vector2(fontWidth * maxLength, 36 * cutLines.Length + 36);
-		base.transform.GetComponent<LayoutElement>().minHeight = rectTransform.sizeDelta.y;
+		transform.GetComponent<LayoutElement>().minHeight = rectTransform.sizeDelta.y;
 	}
 
 	void SetAlpha(float alpha)

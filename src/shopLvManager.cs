@@ -25,8 +25,8 @@ public class shopLvManager : MonoBehaviour {
 	}
 
 	private void	SetUI(){
-		slider.maxValue	= ( float )( this.shopLvValue[Lv - 1] - GetBaseXP() );
-		slider.value	= ( float )( scriptManager.gameManagerScript.GetTotalMoney() - GetBaseXP() );
+		slider.maxValue	= this.shopLvValue[Lv - 1] - GetBaseXP();
+		slider.value	= scriptManager.gameManagerScript.GetTotalMoney() - GetBaseXP();
 
 		text.text		= scriptManager.localizeManagerScript.GetString( prefix ) + Lv.ToString();
 		expText.text	= scriptManager.gameManagerScript.GetTotalMoney().ToString() + " / " + this.shopLvValue[Lv - 1].ToString();

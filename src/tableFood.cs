@@ -14,6 +14,6 @@ public class tableFood : MonoBehaviour {
 
 	public void SetTexture( int id ){
 		foodID = id;
-		GetComponent< Renderer >().material.mainTexture = ( Texture )scriptManager.foodManagerScript.GetTexture( id );
+		GetComponent< Renderer >().material.mainTexture = scriptManager.foodManagerScript.GetTexture( id );
 	}
 }

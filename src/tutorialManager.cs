@@ -131,8 +131,8 @@ public class tutorialManager : MonoBehaviour
 				this.bg.gameObject.SetActive( true );
 				this.hukidashi.gameObject.SetActive( true );
 				scriptManager.effectManagerScript.EntryTutorialEffect( 2 );
-				this.touchStop.transform.position	= ( Vector2 )new Vector2( 138f, 0f );
-				this.touchStop2.transform.position	= ( Vector2 )new Vector2( 0f, 359f );
+				this.touchStop.transform.position	= new Vector2( 138f, 0f );
+				this.touchStop2.transform.position	= new Vector2( 0f, 359f );
 			}
 
 			break;
@@ -142,8 +142,8 @@ public class tutorialManager : MonoBehaviour
 				state++;
 				this.hukidashi.gameObject.SetActive( true );
 				this.bg.gameObject.SetActive( true );
-				touchStop.transform.position	= ( Vector2 )new Vector2( 0f, 0f );
-				touchStop2.transform.position	= ( Vector2 )new Vector2( 0f, 0f );
+				touchStop.transform.position	= new Vector2( 0f, 0f );
+				touchStop2.transform.position	= new Vector2( 0f, 0f );
 			}
 			
 			break;
@@ -154,19 +154,19 @@ public class tutorialManager : MonoBehaviour
 				state++;
 
 				this.bg.gameObject.SetActive( false );
-				this.hukidashi.transform.position	= ( Vector2 )new Vector2( 67f, 280f );
+				this.hukidashi.transform.position	= new Vector2( 67f, 280f );
 				this.text.text	= scriptManager.localizeManagerScript.GetString( tutorialText[4] );
 				scriptManager.effectManagerScript.EntryTutorialEffect( 6 );
 				GameObject.Find( "customer(Clone)" ).GetComponent< baseCustomer >().QuickOrder();
-				touchStop.transform.position	= ( Vector2 )new Vector2( 0f, 876f );
-				touchStop2.transform.position	= ( Vector2 )new Vector2( 0f, -528f );
+				touchStop.transform.position	= new Vector2( 0f, 876f );
+				touchStop2.transform.position	= new Vector2( 0f, -528f );
 			}
 
 			break;
 		case 8:
 			if ( isEatWeight )
 			{
-				this.hukidashi.transform.position	= ( Vector2 )new Vector2( 67f, 280f );
+				this.hukidashi.transform.position	= new Vector2( 67f, 280f );
 				state++;
 				this.hukidashi.gameObject.SetActive( true );
 				this.text.text	= scriptManager.localizeManagerScript.GetString( tutorialText[6] );
@@ -207,27 +207,27 @@ public class tutorialManager : MonoBehaviour
 			this.bg.SetNativeSize();
 			this.hukidashi.sprite	= hukidashiSprite[1];
 			this.hukidashi.SetNativeSize();
-			this.hukidashi.transform.position	= ( Vector2 )new Vector2( 28f, -96f );
+			this.hukidashi.transform.position	= new Vector2( 28f, -96f );
 			this.text.text	= scriptManager.localizeManagerScript.GetString( tutorialText[1] );
-			this.text.transform.localPosition	= ( Vector2 )new Vector2( 0f, 0f );
+			this.text.transform.localPosition	= new Vector2( 0f, 0f );
 			scriptManager.effectManagerScript.EntryTutorialEffect( 3 );
 			this.foodWindow.SetActive( true );
 
-			touchStop.transform.position	= ( Vector2 )new Vector2( 0f, 550f );
-			touchStop2.transform.position	= ( Vector2 )new Vector2( 0f, -734f );
+			touchStop.transform.position	= new Vector2( 0f, 550f );
+			touchStop2.transform.position	= new Vector2( 0f, -734f );
 			break;
 		case 3:
 			state++;
 			this.bg.sprite	= bgSprite[2];
 			this.bg.SetNativeSize();
-			this.hukidashi.transform.localScale	= ( Vector2 )new Vector2( this.hukidashi.transform.localScale.x * -1, this.hukidashi.transform.localScale.y );
-			this.hukidashi.transform.position	= ( Vector2 )new Vector2( -90f, 151f );
+			this.hukidashi.transform.localScale	= new Vector2( this.hukidashi.transform.localScale.x * -1, this.hukidashi.transform.localScale.y );
+			this.hukidashi.transform.position	= new Vector2( -90f, 151f );
 			this.text.text	= scriptManager.localizeManagerScript.GetString( tutorialText[2] );
-			this.text.transform.localScale	= ( Vector2 )new Vector2( this.text.transform.localScale.x * -1, this.text.transform.localScale.y );
+			this.text.transform.localScale	= new Vector2( this.text.transform.localScale.x * -1, this.text.transform.localScale.y );
 			scriptManager.effectManagerScript.EntryTutorialEffect( 4 );
 
-			touchStop.transform.position	= ( Vector2 )new Vector2( 0f, 500f );
-			touchStop2.transform.position	= ( Vector2 )new Vector2( 0f, -769f );
+			touchStop.transform.position	= new Vector2( 0f, 500f );
+			touchStop2.transform.position	= new Vector2( 0f, -769f );
 			break;
 		case 4:
 			this.bg.gameObject.SetActive( false );
@@ -235,17 +235,17 @@ public class tutorialManager : MonoBehaviour
 			this.hukidashi.gameObject.SetActive( false );
 
 			state++;
-			this.hukidashi.transform.localScale	= ( Vector2 )new Vector2( this.hukidashi.transform.localScale.x * -1, this.hukidashi.transform.localScale.y );
-			this.hukidashi.transform.position	= ( Vector2 )new Vector2( 65f, -154f );
+			this.hukidashi.transform.localScale	= new Vector2( this.hukidashi.transform.localScale.x * -1, this.hukidashi.transform.localScale.y );
+			this.hukidashi.transform.position	= new Vector2( 65f, -154f );
 			this.text.text	= scriptManager.localizeManagerScript.GetString( tutorialText[3] );
-			this.text.transform.localScale	= ( Vector2 )new Vector2( this.text.transform.localScale.x * -1, this.text.transform.localScale.y );
+			this.text.transform.localScale	= new Vector2( this.text.transform.localScale.x * -1, this.text.transform.localScale.y );
 			scriptManager.effectManagerScript.DeleteTutorialEffect();
-			touchStop.transform.position	= ( Vector2 )new Vector2( 0f, 0f );
-			touchStop2.transform.position	= ( Vector2 )new Vector2( 0f, 0f );
+			touchStop.transform.position	= new Vector2( 0f, 0f );
+			touchStop2.transform.position	= new Vector2( 0f, 0f );
 			break;
 		case 7:
 			state++;
-			this.hukidashi.transform.position	= ( Vector2 )new Vector2( 81f, 216f );
+			this.hukidashi.transform.position	= new Vector2( 81f, 216f );
 			this.text.text	= scriptManager.localizeManagerScript.GetString( tutorialText[5] );
 			scriptManager.effectManagerScript.DeleteTutorialEffect();
 			break;
@@ -254,36 +254,36 @@ public class tutorialManager : MonoBehaviour
 			this.bg.gameObject.SetActive( true );
 			this.hukidashi.sprite	= hukidashiSprite[2];
 			this.hukidashi.SetNativeSize();
-			this.hukidashi.transform.position	= ( Vector2 )new Vector2( 58.5f, -170f );
+			this.hukidashi.transform.position	= new Vector2( 58.5f, -170f );
 			this.text.text	= scriptManager.localizeManagerScript.GetString( tutorialText[7] );
 			scriptManager.effectManagerScript.EntryTutorialEffect( 8 );
-			touchStop.transform.position	= ( Vector2 )new Vector2( 0f, 467f );
-			touchStop2.transform.position	= ( Vector2 )new Vector2( 0f, -797f );
+			touchStop.transform.position	= new Vector2( 0f, 467f );
+			touchStop2.transform.position	= new Vector2( 0f, -797f );
 			break;
 		case 10:
 			state++;
 			this.bg.sprite	= bgSprite[4];
 			this.bg.SetNativeSize();
 			this.bg.gameObject.SetActive( false );
-			this.hukidashi.transform.localScale	= ( Vector2 )new Vector2( this.hukidashi.transform.localScale.x * -1, this.hukidashi.transform.localScale.y );
-			this.hukidashi.transform.position	= ( Vector2 )new Vector2( -142f, 6f );
+			this.hukidashi.transform.localScale	= new Vector2( this.hukidashi.transform.localScale.x * -1, this.hukidashi.transform.localScale.y );
+			this.hukidashi.transform.position	= new Vector2( -142f, 6f );
 			this.hukidashi.transform.localScale	= new Vector3( -1f, 1f, 0f );
 			this.text.text	= scriptManager.localizeManagerScript.GetString( tutorialText[8] );
-			this.text.transform.localScale	= ( Vector2 )new Vector2( this.text.transform.localScale.x * -1, this.text.transform.localScale.y );
+			this.text.transform.localScale	= new Vector2( this.text.transform.localScale.x * -1, this.text.transform.localScale.y );
 			scriptManager.effectManagerScript.EntryTutorialEffect( 9 );
-			touchStop.transform.position	= ( Vector2 )new Vector2( 0f, 596f );
-			touchStop2.transform.position	= ( Vector2 )new Vector2( 0f, -600f );
+			touchStop.transform.position	= new Vector2( 0f, 596f );
+			touchStop2.transform.position	= new Vector2( 0f, -600f );
 			break;
 		case 11:
 			state++;
 			scriptManager.effectManagerScript.DeleteTutorialEffect();
 			this.hukidashi.sprite	= hukidashiSprite[4];
 			this.hukidashi.SetNativeSize();
-			this.hukidashi.transform.position	= ( Vector2 )new Vector2( 57f, 55f );
+			this.hukidashi.transform.position	= new Vector2( 57f, 55f );
 			this.text.text	= scriptManager.localizeManagerScript.GetString( tutorialText[9] );
 			this.text.transform.localPosition		= new Vector3( -4f, 11f, 0f );
-			touchStop.transform.position	= ( Vector2 )new Vector2( 0f, 850f );
-			touchStop2.transform.position	= ( Vector2 )new Vector2( 0f, -797f );
+			touchStop.transform.position	= new Vector2( 0f, 850f );
+			touchStop2.transform.position	= new Vector2( 0f, -797f );
 			break;
 		}
 	}

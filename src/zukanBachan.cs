@@ -22,7 +22,7 @@ public class zukanBachan : MonoBehaviour {
 	public void OnClick()
 	{
 		scriptManager.soundManagerScript.PlaySE( SoundManager.SE.BUTTON_OK );
-		GameObject story = (GameObject)Instantiate(storyDetail);
+		GameObject story = Instantiate(storyDetail);
 		GameObject parent = GameObject.Find("Canvas");
 		story.gameObject.transform.parent = parent.transform;
 	}

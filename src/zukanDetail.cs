@@ -180,7 +180,7 @@ public class zukanDetail : MonoBehaviour
 	{
 		// Places the reward card under the scene's Canvas, keeping its local layout
 		// (worldPositionStays is false), and gives it this panel's customer id.
-		GameObject tpObj = (GameObject)Instantiate (this.tanzakuDetail);
+		GameObject tpObj = Instantiate (this.tanzakuDetail);
 		tpObj.transform.SetParent (GameObject.Find("Canvas").transform, false);
 		tpObj.GetComponent<tanzakuDetail>().Init(customerID);
 	}

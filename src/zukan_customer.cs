@@ -161,7 +161,7 @@ public class zukan_customer : MonoBehaviour
 			return;
 		}
 		scriptManager.soundManagerScript.PlaySE (SoundManager.SE.BUTTON_OK);
-		GameObject obj = (GameObject)Instantiate (this.zukanDetail);
+		GameObject obj = Instantiate (this.zukanDetail);
 		GameObject canvas = GameObject.Find ("Canvas");
 		// Assigning parent directly keeps the panel's world position from instantiation.
 		obj.gameObject.transform.parent = canvas.transform;

@@ -38,8 +38,7 @@ public class ExecManager : MonoBehaviour
 	public ExecInfo[] execInfoList = new ExecInfo[ 10 ];
     void Awake()
     {
-        GameObject tmpTimeMgr = GameObject.Find("TimeManager");
-        timeManagerScript = tmpTimeMgr.GetComponent<TimeManager>();
+        timeManagerScript = GameObject.Find("TimeManager").GetComponent<TimeManager>();
         // Marks the job as finished, so Update does nothing until StartExec is called.
         execInfoNow.isFinish = true;
     }
@@ -208,8 +207,7 @@ public class ExecManager : MonoBehaviour
 
 	public float GetElapseSec( )
 	{
-		float ret = (float)timeManagerScript.GetElapseSec(execInfoNow.startTime);
-		return ret;
+		return (float)timeManagerScript.GetElapseSec(execInfoNow.startTime);
 	}
 
 	public double GetElapseSecFromEnd()

@@ -20,9 +20,8 @@ public class MoneyCoinGenerate : MonoBehaviour {
 		Destroy (gameObject);
 	}
 
-	public void MyCoin(int INDEX){
+	public void MyCoin(int createInt){
 
-		int createInt = INDEX;
 		for (int i = 0; i < createInt; i++) {
 			GameObject queObjInst = Instantiate (createObj,new Vector3 (Camera.main.transform.position.x+Random.Range (-100.0f,100.0f), Random.Range (-200.0f, 200.0f), 0), Quaternion.identity);
 			queObjInst.transform.SetParent(GameObject.Find("Canvas").transform);

@@ -102,8 +102,7 @@ public class MyAdiconTime : MonoBehaviour
     /// <returns></returns>
     public int GetNowS()
     {
-        int nowS = 0;
-        nowS = DateTime.Now.Day * 3600 * 24 + DateTime.Now.Hour * 3600 + DateTime.Now.Minute * 60
+        int nowS = DateTime.Now.Day * 3600 * 24 + DateTime.Now.Hour * 3600 + DateTime.Now.Minute * 60
             + DateTime.Now.Second;
         int s2 = PlayerPrefs.GetInt("s2");
         nowS -= s2;

@@ -94,9 +94,7 @@ public class TimeManager : MonoBehaviour {
 	}
 	public	long GetNowTimeAddSec(double sec){
 		AwakeTest();
-		System.DateTime nowTime = System.DateTime.Now;
-		nowTime = nowTime.AddSeconds(sec);
-		return nowTime.Ticks;
+		return System.DateTime.Now.AddSeconds(sec).Ticks;
 	}
 	/// <summary>
 	/// 経過時間を取得する
@@ -131,9 +129,6 @@ public class TimeManager : MonoBehaviour {
 		AwakeTest();
 		// The key must already be saved: a missing key yields an empty string, which
 		// Convert.ToInt64 cannot parse.
-		string load = PlayerPrefs.GetString(key);
-		long keepTime;
-		keepTime = Convert.ToInt64(load);
-		return keepTime;
+		return Convert.ToInt64(PlayerPrefs.GetString(key));
 	}
 }

@@ -248,9 +248,7 @@ public class bachan : MonoBehaviour {
 		washTime = 0;
 		
 		state = newState;
-		Vector3 pos = new Vector3 ();
-        pos = positionList[(int)state].transform.position;
-		transform.position = pos;
+		transform.position = positionList[(int)state].transform.position;
 
         animIndex = 0;
         animTime = 0;

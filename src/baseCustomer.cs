@@ -1224,8 +1224,7 @@ public class baseCustomer : MonoBehaviour
             if (timer == null)
             {
                 timer = Instantiate(eatTimerObj, timerPos, Quaternion.identity);
-                GameObject cav = GameObject.Find("TimerGrp");
-                timer.transform.SetParent(cav.transform, false);
+                timer.transform.SetParent(GameObject.Find("TimerGrp").transform, false);
             }
             timer.GetComponent<eatTimer>().AddFinishTime(eatTime[eatNum]);
             isSitEat = false;
@@ -1253,8 +1252,7 @@ public class baseCustomer : MonoBehaviour
             if (timer == null)
             {
                 timer = Instantiate(eatTimerObj, timerPos, Quaternion.identity);
-                GameObject cav = GameObject.Find("TimerGrp");
-                timer.transform.SetParent(cav.transform, false);
+                timer.transform.SetParent(GameObject.Find("TimerGrp").transform, false);
             }
             timer.GetComponent<eatTimer>().AddFinishTime(eatTime[i]);
             isSitEat = false;

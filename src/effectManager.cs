@@ -304,8 +304,7 @@ public class effectManager : MonoBehaviour
         {
             return;
         }
-        var effect = Instantiate(effectList[index]);
-        tutorialEffect = effect;
+        tutorialEffect = Instantiate(effectList[index]);
     }
 
     public void DeleteTutorialEffect()

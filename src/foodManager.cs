@@ -151,8 +151,7 @@ public class foodManager : MonoBehaviour
     {
         Rect rec = new Rect(0, 0, foodTexture[id].width, foodTexture[id].height);
         Vector2 pivot = new Vector2(0.5f, 0.5f);
-        Sprite s = Sprite.Create(foodTexture[id], rec, pivot);
-        return s;
+        return Sprite.Create(foodTexture[id], rec, pivot);
     }
     public Texture2D GetTexture(int id)
     {

@@ -371,20 +371,17 @@ public class foodStockManager : MonoBehaviour {
 			return script.Get ();
 		}
 
-		int hotFood = -1;
-		hotFood = OrderFood (param, orderFoodList, 0);
+		int hotFood = OrderFood (param, orderFoodList, 0);
 		if (hotFood != -1) {
 			return hotFood;
 		}
 
-		int coldFood = -1;
-		coldFood = OrderFood (param, orderFoodList, 1);
+		int coldFood = OrderFood (param, orderFoodList, 1);
 		if (coldFood != -1) {
 			return coldFood;
 		}
 
-		int otherFood = -1;
-		otherFood = OrderFood (param, orderFoodList, 2);
+		int otherFood = OrderFood (param, orderFoodList, 2);
 		if (otherFood != -1) {
 			return otherFood;
 		}

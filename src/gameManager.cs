@@ -201,7 +201,7 @@ public class gameManager : MonoBehaviour {
 				//ゲームを有利にする
 				break;
 			case 1:
-				GameObject create = Instantiate( coinGeneratePrefab );
+				Instantiate( coinGeneratePrefab );
 				break;
 			case 2:
 				GameObject info = Instantiate(recoverInfo);
@@ -910,22 +910,20 @@ public class gameManager : MonoBehaviour {
 	//抽奖冷却剩余时间计算
 	public int GetNowS()
 	{
-		int num = 0;
-
-		num = System.DateTime.Now.Day*3600*24 + System.DateTime.Now.Hour * 3600 + System.DateTime.Now.Minute * 60 + System.DateTime.Now.Second;
+		int nowS = System.DateTime.Now.Day*3600*24 + System.DateTime.Now.Hour * 3600 + System.DateTime.Now.Minute * 60 + System.DateTime.Now.Second;
 
 		int numSave = PlayerPrefs.GetInt ("s202");
 
-		num -= numSave ;
+		nowS -= numSave ;
 
-		if (num >= CD) {
+		if (nowS >= CD) {
 			
 			return 0;
 		}
-		if (num > 0) {
+		if (nowS > 0) {
 
 		
-			return CD - num;
+			return CD - nowS;
 	
 		}
 		return CD;
@@ -935,9 +933,7 @@ public class gameManager : MonoBehaviour {
 	//点击抽奖时候获得的时间
 	public int GetNowSS()
 	{
-		int num = 0;
-		num = System.DateTime.Now.Day*3600*24 + System.DateTime.Now.Hour * 3600 + System.DateTime.Now.Minute * 60 + System.DateTime.Now.Second;
-		return num;
+		return System.DateTime.Now.Day*3600*24 + System.DateTime.Now.Hour * 3600 + System.DateTime.Now.Minute * 60 + System.DateTime.Now.Second;
 	}
 
 

@@ -67,7 +67,6 @@ public class localizeManager : MonoBehaviour {
 
     public float GetFontWidth()
     {
-        float ans = 23f;
-        return ans;
+        return 23f;
     }
 }

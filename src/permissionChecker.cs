@@ -50,7 +50,6 @@ public class permissionChecker : MonoBehaviour{
 	public void showWritePersissionError()
 	{
 		NativeDialogs.Instance.ShowMessageBox(string.Empty, writePermissionInfo, new string[]{ok}, false, (button) => {
-			var pressedString = "Pressed button is " + button;
 			if(button == ok)
 			{
 				requestPermission();
@@ -66,9 +65,7 @@ public class permissionChecker : MonoBehaviour{
 		UniAndroidPermission.RequestPremission(AndroidPermission.WRITE_EXTERNAL_STORAGE,
 		                                       ()=>{
 			Debug.Log("WRITE_EXTERNAL_STORAGE is permitted NOW!!");
-			var ssdmi1 = GameObject.Find("camera");
-		
-			ssdmi1.SendMessage("ShowShareWindow");
+			GameObject.Find("camera").SendMessage("ShowShareWindow");
 		},
 		                                       ()=>{
 			Debug.Log("WRITE_EXTERNAL_STORAGE id NOT permitted...");

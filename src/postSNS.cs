@@ -110,16 +110,14 @@ public class postSNS : MonoBehaviour {
 	}
 
 	private void SharePost(){
-		string imagePath = null;
-		imagePath = Application.persistentDataPath + "/" + imageName;
+		string imagePath = Application.persistentDataPath + "/" + imageName;
 		using (AndroidJavaClass javaClass = new AndroidJavaClass("net.prirobex.postsns.postsns")) {
 			javaClass.CallStatic("execTweetWithImage", message, url, imagePath);
 		}
 	}
 	
 	public void Tweet(){
-		string imagePath = null;
-		imagePath = Application.persistentDataPath + "/" + imageName;
+		string imagePath = Application.persistentDataPath + "/" + imageName;
 		using (AndroidJavaClass javaClass = new AndroidJavaClass("net.prirobex.postsns.postsns")) {
 			javaClass.CallStatic("execTweetWithImage", message, url, imagePath);
 		}
@@ -127,8 +125,7 @@ public class postSNS : MonoBehaviour {
 	
 
 	public void Facebook(){
-		string imagePath = null;
-		imagePath = Application.persistentDataPath + "/" + imageName;
+		string imagePath = Application.persistentDataPath + "/" + imageName;
 
 		string newUrl = string.Empty;
 		using (AndroidJavaClass javaClass = new AndroidJavaClass("net.prirobex.postsns.postsns")) {
@@ -137,8 +134,7 @@ public class postSNS : MonoBehaviour {
 	}
 	
 	public void LINE(){
-		string imagePath = null;
-		imagePath = Application.persistentDataPath + "/" + imageName;
+		string imagePath = Application.persistentDataPath + "/" + imageName;
 		using (AndroidJavaClass javaClass = new AndroidJavaClass("net.prirobex.postsns.postsns")) {
 			javaClass.CallStatic("execLineWithImage", message, url, imagePath, lineError);
 		}

@@ -18,18 +18,14 @@ public class switchImage : MonoBehaviour {
 
 	public void	SetOnImage()
 	{
-		Image thisImge;
-		thisImge = this.GetComponent< Image >();
-		thisImge.sprite = onoffImage[0];
+		this.GetComponent< Image >().sprite = onoffImage[0];
 
 		nowSide = 0;
 	}
 
 	public void	SetOffImage()
 	{		
-		Image thisImge;
-		thisImge = this.GetComponent< Image >();
-		thisImge.sprite = onoffImage[1];
+		this.GetComponent< Image >().sprite = onoffImage[1];
 
 		nowSide = 1;
 	}

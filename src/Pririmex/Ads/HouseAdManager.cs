@@ -68,8 +68,7 @@ namespace Pririmex.Ads
                 _dialog.SetActive(true);
 
                 // ハウスアドのIDを選択
-                string aId = string.Empty;
-                aId = _houseadIdAndroid;
+                string aId = _houseadIdAndroid;
             }
         }
 
@@ -134,9 +133,7 @@ namespace Pririmex.Ads
         //------------------------------------------------------------
         private bool IsShowHouseAd()
         {
-            bool isReturn = false;
-
-            return isReturn;
+            return false;
         }
         //------------------------------------------------------------
         // 「閉じる」ボタンクリック

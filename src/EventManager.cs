@@ -348,7 +348,7 @@ public class EventManager : MonoBehaviour
         float offsetY = 200;
         if (isLastEvent)
         {
-            if (charIndex == 10)
+            if (charIndex == eventDataManager.mainStoryID)
             {
                 lastButton = Instantiate(endingButton);
             }
@@ -419,7 +419,7 @@ public class EventManager : MonoBehaviour
                 if (isLastEvent)
                 {
 
-                    if (charIndex == 10)
+                    if (charIndex == eventDataManager.mainStoryID)
                     {
                         lastButton = Instantiate(endingButton);
                     }
@@ -447,7 +447,7 @@ public class EventManager : MonoBehaviour
 
                 moveMessageWindow();
 
-                if (charIndex != 10)
+                if (charIndex != eventDataManager.mainStoryID)
                 {
                     //ゾーンによる持ち帰りボタン追加
                     if (GameObject.Find("zukanDetail(Clone)") != null && isLastEvent)

@@ -35,7 +35,7 @@ public class ExecManager : MonoBehaviour
 	public ExecInfo execInfoNow;
 
     public const int EXEC_LIST_MAX = 10;
-	public ExecInfo[] execInfoList = new ExecInfo[ 10 ];
+	public ExecInfo[] execInfoList = new ExecInfo[ EXEC_LIST_MAX ];
     void Awake()
     {
         timeManagerScript = GameObject.Find("TimeManager").GetComponent<TimeManager>();

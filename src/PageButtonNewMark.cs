@@ -34,7 +34,7 @@ public class PageButtonNewMark : MonoBehaviour {
 					getBool = true;
 					break;
 				} else {
-					for (int j = 0; j < 10; j++) {
+					for (int j = 0; j < customerManager.EVENTMAX; j++) {
 						if (scriptManager.eventDataManagerScript.isNew (customerId [i] - 2, j) == true) {
 							//新着あり状態
 							getBool = true;

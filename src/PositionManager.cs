@@ -23,7 +23,7 @@ public class PositionManager : MonoBehaviour {
 		public float zOffset;	//Zオフセット
 	}
 	
-	public string[] fileName = new string[10];		// 読み込むファイル名
+	public string[] fileName = new string[fileListMax];		// 読み込むファイル名
 	public List<PositionManager.PositionInfo> positionList= new List<PositionManager.PositionInfo>();		// 座標リスト
 	public float zScale;
 	

@@ -50,7 +50,7 @@ public class SoundManager : MonoBehaviour {
 	private bool canPlayBGM = true;
 	
 	private AudioSource sourceBGM;
-	private AudioSource[] sourceSE = new AudioSource[8];
+	private AudioSource[] sourceSE = new AudioSource[SE_MAX];
 	private AudioSource specialSE = new AudioSource();
 	const int SE_MAX = 8;
 	int	nowSE_Index = 0;

@@ -29,19 +29,19 @@ public class bachan : MonoBehaviour {
 
     public GameObject[] positionList = new GameObject[7];
 
-	public Texture2D[] cookAnim = new Texture2D[7];
+	public Texture2D[] cookAnim = new Texture2D[cookAnimMax];
     public int[] cookAnimIndex = new int[] { 1, 2, 3, 4, 5, 6, 7,2,1 ,2, 1, 2, 1, 2, 1, 2 };
 
-	public Texture2D[] idelAnim = new Texture2D[4];
+	public Texture2D[] idelAnim = new Texture2D[idleAnimMax];
     public int[] idleAnimIndex = new int[] { 1, 1, 2, 2, 3, 3, 2, 2, 4, 4, 2, 2, 3, 3, 2, 2 };
 
-	public Texture2D[] sleepAnim = new Texture2D[4];
+	public Texture2D[] sleepAnim = new Texture2D[sleepAnimMax];
     public int[] sleepAnimIndex = new int[] { 1, 4, 4, 1, 1, 2, 3, 3, 3, 3, 3, 3, 2, 2, 2, 2 };
 
-    public Texture2D[] drinkAnim = new Texture2D[6];
+    public Texture2D[] drinkAnim = new Texture2D[drinkAnimMax];
     public int[] drinkAnimIndex = new int[] { 1, 1, 2, 3, 4, 5, 6, 6, 6, 6, 6, 6, 5, 4, 3, 2 };
 
-	public Texture2D[] washAnim = new Texture2D[6];
+	public Texture2D[] washAnim = new Texture2D[washAnimMax];
 	public int[] washAnimIndex = new int[] { 1, 2, 3, 4, 5, 6, 6,2,1 ,2, 1, 2, 1, 2, 1, 2 };
 
 	private int animIndex = 0;
@@ -77,12 +77,12 @@ public class bachan : MonoBehaviour {
 	void Update () 
 	{
 
-        if (scriptManager.eventDataManagerScript.isNew(10))
+        if (scriptManager.eventDataManagerScript.isNew(eventDataManager.mainStoryID))
         {
             CreateStoryHukidashi();
         }
 
-        if (!scriptManager.eventDataManagerScript.isNew(10) && storyRequestData != null)
+        if (!scriptManager.eventDataManagerScript.isNew(eventDataManager.mainStoryID) && storyRequestData != null)
         {
             Destroy(storyRequestData);
         }
@@ -364,7 +364,7 @@ public class bachan : MonoBehaviour {
         {
             storyRequestData = Instantiate(storyRequest, transform.position + new Vector3(0.0f, 50.0f, 0.0f), Quaternion.identity);
             storyRequestData.transform.parent = transform;
-            storyRequestData.GetComponent<TalkHukidashi>().SetCustomerIndex(10);
+            storyRequestData.GetComponent<TalkHukidashi>().SetCustomerIndex(eventDataManager.mainStoryID);
         }
     }
 }

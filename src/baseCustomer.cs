@@ -462,7 +462,7 @@ public class baseCustomer : MonoBehaviour
     void LoadCreateFoodRequest()
     {
         int createNum = eatNum;
-        if (createNum == 3)
+        if (createNum == MAXEATNUM)
         {
             createNum--;
         }
@@ -1263,7 +1263,7 @@ public class baseCustomer : MonoBehaviour
     //食事場所場所を入れてあげる
     public int GetFoodIndex(int id)
     {
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < MAXEATNUM; i++)
         {
             if (foodID[i] == id)
             {
@@ -1306,7 +1306,7 @@ public class baseCustomer : MonoBehaviour
                         || param.ID == 7
                         || param.ID == 8)
                     {
-                        for (int i = 0; i < 3; i++)
+                        for (int i = 0; i < MAXEATNUM; i++)
                         {
                             if (foodID[i] != -1
                             && scriptManager.foodManagerScript.GetType(foodID[i]) != 3
@@ -1324,7 +1324,7 @@ public class baseCustomer : MonoBehaviour
                     }
                     else
                     {
-                        for (int i = 0; i < 3; i++)
+                        for (int i = 0; i < MAXEATNUM; i++)
                         {
                             if (foodID[i] != -1
                             && scriptManager.foodManagerScript.GetType(foodID[i]) != 3
@@ -1358,7 +1358,7 @@ public class baseCustomer : MonoBehaviour
                     && state != STATE.PAY
                     && state != STATE.STORY)
                 {
-                    for (int i = 0; i < 3; i++)
+                    for (int i = 0; i < MAXEATNUM; i++)
                     {
                         if (foodID[i] != -1
                         && scriptManager.foodManagerScript.GetType(foodID[i]) != 3
@@ -1643,7 +1643,7 @@ public class baseCustomer : MonoBehaviour
         }
         if (isRequest)
         {
-            if (eatNum == 3)
+            if (eatNum == MAXEATNUM)
             {
                 isRequest = false;
             }
@@ -1651,7 +1651,7 @@ public class baseCustomer : MonoBehaviour
         if (state == STATE.SITWAIT
             || state == STATE.WALK)
         {
-            if (eatNum == 3)
+            if (eatNum == MAXEATNUM)
             {
                 state = STATE.OUT;
             }

@@ -26,7 +26,7 @@ public class customerManager : MonoBehaviour {
     public float spanMax = 60.0f;
     private const int placeMax = 12;
     private int texIndex = 0;
-    private Texture2D[] textureList = new Texture2D[ customerManager.customerMax * 4 * 6];
+    private Texture2D[] textureList = new Texture2D[ customerManager.customerMax * baseCustomer.animMax];
     //テスト用
     private GameObject randomEntry;
     private int customerNow = 0;
@@ -88,12 +88,12 @@ public class customerManager : MonoBehaviour {
         //テクスチャデータ(歩く)
         for (int i = 0; i < customerMax; ++i)
         {
-            SetUpTexture(i, "_anm_walk_front", 4);
-            SetUpTexture(i, "_anm_walk_back", 4);
-            SetUpTexture(i, "_anm_eat_front", 6);
-            SetUpTexture(i, "_anm_eat_back", 5);
-            SetUpTexture(i, "_anm_eat_front", 2);
-            SetUpTexture(i, "_anm_eat_back", 2);
+            SetUpTexture(i, "_anm_walk_front", baseCustomer.walkFrontBaseMax);
+            SetUpTexture(i, "_anm_walk_back", baseCustomer.walkBackBaseMax);
+            SetUpTexture(i, "_anm_eat_front", baseCustomer.eatFrontBaseMax);
+            SetUpTexture(i, "_anm_eat_back", baseCustomer.eatBackBaseMax);
+            SetUpTexture(i, "_anm_eat_front", baseCustomer.waitFrontBaseMax);
+            SetUpTexture(i, "_anm_eat_back", baseCustomer.waitBackBaseMax);
             SetUpTexture(i, "_anm_idle", 1);
         }
     }
@@ -163,9 +163,9 @@ public class customerManager : MonoBehaviour {
 
         for( int i = 0; i < mainEventMax; ++i)
         {
-            if (scriptManager.eventDataManagerScript.isNew(10, i))
+            if (scriptManager.eventDataManagerScript.isNew(eventDataManager.mainStoryID, i))
             {
-                isExistCharaNev = scriptManager.eventDataManagerScript.isNew(10, i);
+                isExistCharaNev = scriptManager.eventDataManagerScript.isNew(eventDataManager.mainStoryID, i);
                 break;
             }
         }
@@ -530,7 +530,7 @@ public class customerManager : MonoBehaviour {
         // _anm_wark_back  (4)
         // _anm_eat_front  (6)
         // _anm_eat_back   (5)
-        return textureList[ id * 24 + index]; 
+        return textureList[ id * baseCustomer.animMax + index]; 
     }
 
     //  顔画像を返す

@@ -5,7 +5,7 @@ public class foodListContent : MonoBehaviour {
     [SerializeField] private RectTransform prefab;
     private bool isInit = false;
 
-    private RectTransform[] objList = new RectTransform[64];
+    private RectTransform[] objList = new RectTransform[foodManager.FOODMAX];
     private foodManager.FOODTYPE type = foodManager.FOODTYPE.ALL;
 
 	// Use this for initialization
@@ -34,7 +34,7 @@ public class foodListContent : MonoBehaviour {
 
         for (int i = 0; i < 5; ++i)
         {
-            for (int n = 0; n < 64; ++n)
+            for (int n = 0; n < foodManager.FOODMAX; ++n)
             {
                 if (scriptManager.foodManagerScript.GetRank(n) != i) continue;
 
@@ -67,7 +67,7 @@ public class foodListContent : MonoBehaviour {
 
     private void Init()
     {
-        for (int n = 0; n < 64; ++n)
+        for (int n = 0; n < foodManager.FOODMAX; ++n)
         {
             objList[n] = null;
         }

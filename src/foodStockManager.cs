@@ -129,7 +129,7 @@ public class foodStockManager : MonoBehaviour {
 	// 料理を在庫に加えることができるか
 	public bool canStock (int id) {
 		int[] foodIDs = { -1, -1, -1, -1, -1, -1 };
-		int[] foodNums = new int[6];
+		int[] foodNums = new int[stockMax];
 
 		for (int i = 0; i < GetStockMax(); i++) {
 			if (stockObjList [i] != null) {
@@ -179,7 +179,7 @@ public class foodStockManager : MonoBehaviour {
 	// 料理中か
 	public bool isCokking() {
 		int[] foodIDs = { -1, -1, -1, -1, -1, -1 };
-		int[] foodNums = new int[6];
+		int[] foodNums = new int[stockMax];
 
 		for (int i = 0; i < GetStockMax(); i++) {
 			if (stockObjList [i] != null) {
@@ -360,7 +360,7 @@ public class foodStockManager : MonoBehaviour {
 		for(int i = 0; i < GetStockMax(); i++){
 			if (stockObjList [i] != null) {
 				foodStock script2 = stockObjList [i].GetComponent<foodStock> ();
-				for (int j = 0; j < 3; j++) {
+				for (int j = 0; j < customerManager.FAVMAX; j++) {
 					if (param.favFood [j] == script2.foodID && !isAlreadyOrder (script2.foodID, orderFoodList) && script2.canOrder ()) {
 						script.Add (script2.foodID, 1); 
 					}

@@ -533,7 +533,7 @@ public class gameManager : MonoBehaviour {
 		scriptManager.customerManagerScript.ClearPlace();
 
 		//保持データとして異常なのが残っていた場合を考慮して強制的にclearする
-		for( int i = 0 ; i < 10 ; ++i )
+		for( int i = 0 ; i < customerManager.customerMax ; ++i )
 		{
 			scriptManager.customerManagerScript.paramList[i].isInShop = false;
 		}

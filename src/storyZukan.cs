@@ -8,7 +8,7 @@ public class storyZukan : MonoBehaviour {
 	void Start () {
 		for (int i = 0; i < eventMax; ++i)
 		{
-			eventList[i].SendMessage("SetInfo", 10);
+			eventList[i].SendMessage("SetInfo", eventDataManager.mainStoryID);
 		}
 	}
 	

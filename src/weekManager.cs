@@ -15,16 +15,16 @@ public class weekManager : MonoBehaviour {
 	};
 	public	DAY		nowDay;
 	public	int		time;
-	public	string[]weekString = new string[7];
+	public	string[]weekString = new string[WEEK_DAY];
 
-	public	int[]	dayProgressNum = new int[7];
+	public	int[]	dayProgressNum = new int[WEEK_DAY];
 
 	private	GameObject	nextDayTimeText;
 	private	int			progressTime;
 
 	void Awake()
 	{
-		for ( int i = 0; i < 7; i++ )
+		for ( int i = 0; i < WEEK_DAY; i++ )
 		{
 			weekString[i] = scriptManager.localizeManagerScript.GetString( weekString[i] );
 		}
@@ -49,7 +49,7 @@ public class weekManager : MonoBehaviour {
 	{
 		int num = (int)nowDay;
 		num++;
-		if( num >= 7 )
+		if( num >= WEEK_DAY )
 		{
 			num = 0;
 		}

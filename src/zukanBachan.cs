@@ -33,9 +33,9 @@ public class zukanBachan : MonoBehaviour {
 		bool isNew = false;
 		for ( int i = 0; i < 14; i++ )
 		{
-			if ( scriptManager.eventDataManagerScript.isNew( 10, i ) )
+			if ( scriptManager.eventDataManagerScript.isNew( eventDataManager.mainStoryID, i ) )
 			{
-				isNew	= scriptManager.eventDataManagerScript.isNew(10, i);
+				isNew	= scriptManager.eventDataManagerScript.isNew(eventDataManager.mainStoryID, i);
 				break;
 			}
 		}

@@ -28,7 +28,7 @@ public class zukanDetail : MonoBehaviour
 	public Text[]  favFoodText  = new Text[favFoodMax];
 	public Image[] favFoodImage = new Image[favFoodMax];
 
-	public Text[] favDay = new Text[7];
+	public Text[] favDay = new Text[weekManager.WEEK_DAY];
 	public Image circle;
 	public Text percent;
 	public GameObject[] eventList = new GameObject[eventMax];
@@ -135,7 +135,7 @@ public class zukanDetail : MonoBehaviour
 		}
 		customerName.text = scriptManager.customerManagerScript.GetName(customerID);
 		explain.text = scriptManager.customerManagerScript.GetExplain(customerID);
-		for( int i = 0; i <7; i++ )
+		for( int i = 0; i < weekManager.WEEK_DAY; i++ )
 		{
 			// Days not marked in the customer's favDay array (indices 0 to 6) get the first
 			// colour; favourite days get the second.

@@ -111,9 +111,8 @@ public class zukan_customer : MonoBehaviour
 	public void SetCharaNewMark(  )
 	{
 		bool isNewTmp = false;
-		// Scans event indices 0 to 9, with animMax serving as the count, and stops at the first
-		// event marked new.
-		for( int i = 0; i < animMax; i++)
+		// Scans event indices 0 to 9 and stops at the first event marked new.
+		for( int i = 0; i < customerManager.EVENTMAX; i++)
 		{
 			if( scriptManager.eventDataManagerScript.isNew( customerID, i ) )
 			{

@@ -74,10 +74,10 @@ public class CYReceiver : MonoBehaviour
     /// <summary>
     /// 安卓特有的信息，打印安卓内的游戏版本号
     /// </summary>
-    /// <param name="verint">Verint.</param>
-    void SetGameShowVersion(string verint)
+    /// <param name="version">Version.</param>
+    void SetGameShowVersion(string version)
     {
-        Title.SetVersion(verint);
+        Title.SetVersion(version);
     }
 
     public void CY_UserMovieAD(string str)

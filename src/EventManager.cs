@@ -178,12 +178,12 @@ public class EventManager : MonoBehaviour
                 scrollBar.SetActive(true);
 
                 // スクロールバー初期化処理
-                float cor0 = 0f;
-                float cor4 = 400f;
-                talkLength = Mathf.Abs(cor0 - rect0.position.y);
+                float topY = 0f;
+                float viewLength = 400f;
+                talkLength = Mathf.Abs(topY - rect0.position.y);
 
                 // スクロールバー調整 画面上に表示されたメッセージウィンドウの長さを全体ウィンドウの長さでわった値を表示
-                scrollBar.GetComponent<Scrollbar>().size = cor4 / talkLength;
+                scrollBar.GetComponent<Scrollbar>().size = viewLength / talkLength;
             }
 
         }

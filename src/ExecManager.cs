@@ -183,9 +183,9 @@ public class ExecManager : MonoBehaviour
 	{
 		// Switches to another template, keeping the current finished state and restarting the
 		// clock; the new entry's count is left unchanged.
-		bool tmpBool = execInfoNow.isFinish;
+		bool isFinish = execInfoNow.isFinish;
 		execInfoNow = execInfoList[id];
-		execInfoNow.isFinish = tmpBool;
+		execInfoNow.isFinish = isFinish;
 		execInfoNow.startTime = timeManagerScript.GetNowTime();
 	}
 

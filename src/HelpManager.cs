@@ -71,7 +71,7 @@ public class HelpManager : MonoBehaviour {
 
 		touchPosition = pos;
 
-		TapButtonDawn ();
+		TapButtonDown ();
 		TapButton ();
 
 		if (Input.GetMouseButtonUp (0) && isStartPosition) {
@@ -87,7 +87,7 @@ public class HelpManager : MonoBehaviour {
 		}
 	}
 
-	private void TapButtonDawn(){
+	private void TapButtonDown(){
 		if (Input.GetMouseButtonDown (0)) {
 			touchStartPosition = touchPosition;
 		}

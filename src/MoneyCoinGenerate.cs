@@ -12,10 +12,10 @@ public class MoneyCoinGenerate : MonoBehaviour {
 
 		int createInt = Random.Range (createMin*scriptManager.shopLvManagerScript.GetLv (), createMax*scriptManager.shopLvManagerScript.GetLv ());
 		for (int i = 0; i < createInt; i++) {
-			GameObject queObjInst = Instantiate (createObj,new Vector3 (Camera.main.transform.position.x+Random.Range (-100.0f,100.0f), Random.Range (-200.0f, 200.0f), 0), Quaternion.identity);
-			queObjInst.transform.SetParent(GameObject.Find("Canvas").transform);
+			GameObject coin = Instantiate (createObj,new Vector3 (Camera.main.transform.position.x+Random.Range (-100.0f,100.0f), Random.Range (-200.0f, 200.0f), 0), Quaternion.identity);
+			coin.transform.SetParent(GameObject.Find("Canvas").transform);
 
-			queObjInst.GetComponent<GoldHorn> ().SetXPMode(false);
+			coin.GetComponent<GoldHorn> ().SetXPMode(false);
 		}
 		Destroy (gameObject);
 	}
@@ -23,10 +23,10 @@ public class MoneyCoinGenerate : MonoBehaviour {
 	public void MyCoin(int createInt){
 
 		for (int i = 0; i < createInt; i++) {
-			GameObject queObjInst = Instantiate (createObj,new Vector3 (Camera.main.transform.position.x+Random.Range (-100.0f,100.0f), Random.Range (-200.0f, 200.0f), 0), Quaternion.identity);
-			queObjInst.transform.SetParent(GameObject.Find("Canvas").transform);
+			GameObject coin = Instantiate (createObj,new Vector3 (Camera.main.transform.position.x+Random.Range (-100.0f,100.0f), Random.Range (-200.0f, 200.0f), 0), Quaternion.identity);
+			coin.transform.SetParent(GameObject.Find("Canvas").transform);
 
-			queObjInst.GetComponent<GoldHorn> ().SetXPMode(false);
+			coin.GetComponent<GoldHorn> ().SetXPMode(false);
 		}
 		Destroy (gameObject);
 	}

@@ -6,7 +6,7 @@ public class MyAdiconTime : MonoBehaviour
 {
     public GameObject my_image;
     private Text textUI;
-    private int my_text;
+    private int remainSec;
     private int min;
     private int sec;
     private int CD = 300;
@@ -35,18 +35,18 @@ public class MyAdiconTime : MonoBehaviour
 
     void Update()
     {
-        my_text = (int)(remainTime -= Time.deltaTime);
-        min = my_text / 60;
-        sec = my_text % 60;
+        remainSec = (int)(remainTime -= Time.deltaTime);
+        min = remainSec / 60;
+        sec = remainSec % 60;
         textUI.text = "还剩余" + min + ":" + sec;
         if (sec <= 9)
         {
             textUI.text = "还剩余" + min + ":" + "0" + sec;
         }
-        if (my_text <= 0)
+        if (remainSec <= 0)
         {
             textUI.text = "可以播放视频了";
-            my_text = 0;
+            remainSec = 0;
         }
     }
     public void MyAdiconBtn()//点击金币按钮调用的方法

@@ -51,8 +51,8 @@ public class OptionButton : MonoBehaviour {
 	}
 
 	public void TapHelpButton(){
-		GameObject queObjInst = Instantiate (helpPrefab);
-		queObjInst.transform.SetParent(GameObject.Find("Canvas").transform);
+		GameObject help = Instantiate (helpPrefab);
+		help.transform.SetParent(GameObject.Find("Canvas").transform);
 	}
 	public void TapTOSButton(){
 		scriptManager.soundManagerScript.PlaySE (SoundManager.SE.BUTTON_OK);

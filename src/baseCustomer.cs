@@ -234,8 +234,8 @@ public class baseCustomer : MonoBehaviour
             if (hitCollider2D)
             {
                 //タップしたオブジェクトがお客さんだったら
-                var gameObject = hitCollider2D.transform.gameObject;
-                if (gameObject == this.gameObject
+                var tapObj = hitCollider2D.transform.gameObject;
+                if (tapObj == this.gameObject
                     && state == STATE.EAT)
                 {
                     if (bachan.isStoryStop) return;
@@ -300,15 +300,15 @@ public class baseCustomer : MonoBehaviour
                             eatObject[i] = null;
 
                             //もう料理がなかったら待機状態に戻す
-                            bool onFlag = false;
+                            bool hasEatObject = false;
                             for (int j = 0; j < eatObject.Length; j++)
                             {
                                 if (eatObject[j] != null)
                                 {
-                                    onFlag = true;
+                                    hasEatObject = true;
                                 }
                             }
-                            if (!onFlag)
+                            if (!hasEatObject)
                             {
                                 state = STATE.SITWAIT;
                             }
@@ -338,15 +338,15 @@ public class baseCustomer : MonoBehaviour
     //会計
     void PayCheck()
     {   //食べ中の料理が残っていない場合
-        int flag = 0;
+        int eatingCount = 0;
         for (int i = 0; i < MAXEATNUM; i++)
         {
             if (foodID[i] != -1)
             {
-                flag++;
+                eatingCount++;
             }
         }
-        if (flag == 0)
+        if (eatingCount == 0)
         {
             state = STATE.PAY;
             CreatePayRequest();
@@ -796,10 +796,10 @@ public class baseCustomer : MonoBehaviour
     public void Bye()
     {
         Vector3 size = new Vector3(1, 1, 1);
-        int paySta = payMoney / 25;
+        int coinNum = payMoney / 25;
         //たくさんのお金ゲット演出
         GameObject canvas = GameObject.Find("Canvas"); //親のcanvas取得
-        for (int i = 0; i < paySta; i++)
+        for (int i = 0; i < coinNum; i++)
         {
             GameObject coinObj = Instantiate(
             coin,

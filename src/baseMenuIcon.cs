@@ -27,7 +27,7 @@ public class baseMenuIcon : MonoBehaviour {
     {
         GameObject foodlist = GameObject.Find("foodList(Clone)");
 		GameObject building = GameObject.Find("buildViewRoot(Clone)");
-		GameObject zubSyu = GameObject.Find ("zukan(Clone)");
+		GameObject zukan = GameObject.Find ("zukan(Clone)");
         GameObject shop = GameObject.Find("shopWindow(Clone)");
         GameObject optionWindow = GameObject.Find("OptionWindow(Clone)");
 
@@ -35,7 +35,7 @@ public class baseMenuIcon : MonoBehaviour {
         {
             case ICON.FOOD: if (foodlist != null) { return; } break;
             case ICON.BUILD: if (building != null) { return; } break;
-            case ICON.CUSTOMER: if (zubSyu != null) { return; } break;
+            case ICON.CUSTOMER: if (zukan != null) { return; } break;
             case ICON.OPTION: if (optionWindow != null) { return; } break;
             case ICON.SHOP: if (shop != null) { return; } break;
         }

@@ -14,8 +14,8 @@ public class cookButton : baseButton {
 
 	void Start()
 	{
-		foodNode id = gameObject.GetComponentInParent<foodNode>();
-		cookCost = scriptManager.foodManagerScript.GetCost(id.ID);
+		foodNode node = gameObject.GetComponentInParent<foodNode>();
+		cookCost = scriptManager.foodManagerScript.GetCost(node.ID);
 		if (scriptManager.gameManagerScript.money >= cookCost)
 		{
 			hasMoney = true;
@@ -25,7 +25,7 @@ public class cookButton : baseButton {
 			hasMoney = false;
 		}
 
-		cookPoint = scriptManager.foodManagerScript.GetLife(id.ID);
+		cookPoint = scriptManager.foodManagerScript.GetLife(node.ID);
 		if (cookPoint > scriptManager.cookPointManagerScript.lifeNow)
 		{
 			hasCookPoint = false;
@@ -59,9 +59,9 @@ public class cookButton : baseButton {
 
     public void OnClick()
     {
-		foodNode id = gameObject.GetComponentInParent<foodNode>();
+		foodNode node = gameObject.GetComponentInParent<foodNode>();
 
-		if (!scriptManager.foodStockManagerScript.canStock(id.ID))
+		if (!scriptManager.foodStockManagerScript.canStock(node.ID))
 		{
 			scriptManager.soundManagerScript.PlaySE(SoundManager.SE.BUTTON_CANCEL);
 			scriptManager.infomationManagerScript.CreateNoSpaceInfo();
@@ -86,6 +86,6 @@ public class cookButton : baseButton {
         GameObject.Find("tutorialManager").GetComponent<tutorialManager>().TapButton();
         GameObject go = Instantiate(cookWindow);
 		go.transform.SetParent(GameObject.Find("FoodDetail").transform, false);
-        go.SendMessage("SetFoodID", id.ID);
+        go.SendMessage("SetFoodID", node.ID);
     }
 }

@@ -98,7 +98,7 @@ public class customerManager : MonoBehaviour {
         }
     }
 
-    void SetUpTexture(int charIndex, string categoy, int count)
+    void SetUpTexture(int charIndex, string category, int count)
     {
         string prefix = "CHAR/";
         string charName = prefix + "cha" + (charIndex + 1).ToString("D2");
@@ -106,7 +106,7 @@ public class customerManager : MonoBehaviour {
         for (int i = 0; i < count; i++)
         {
 
-            string path = charName + categoy + (i + 1).ToString("D2");
+            string path = charName + category + (i + 1).ToString("D2");
             
             textureList[ texIndex ] = Resources.Load(path) as Texture2D;
             
@@ -159,18 +159,18 @@ public class customerManager : MonoBehaviour {
 
     public void SetIconNewMark()
     {
-        bool isExistCharaNev = false;
+        bool isExistCharaNew = false;
 
         for( int i = 0; i < mainEventMax; ++i)
         {
             if (scriptManager.eventDataManagerScript.isNew(eventDataManager.mainStoryID, i))
             {
-                isExistCharaNev = scriptManager.eventDataManagerScript.isNew(eventDataManager.mainStoryID, i);
+                isExistCharaNew = scriptManager.eventDataManagerScript.isNew(eventDataManager.mainStoryID, i);
                 break;
             }
         }
        
-        if (isThereNew() || scriptManager.eventDataManagerScript.isThereNew() || isExistCharaNev)
+        if (isThereNew() || scriptManager.eventDataManagerScript.isThereNew() || isExistCharaNew)
         {
             zukanNewMark.SetActive(true);
         }

@@ -152,12 +152,12 @@ public class effectManager : MonoBehaviour
         nowEmote[side].transform.parent = target.transform;
         if (index == 4)
         {
-            Vector3 tmp = new Vector3(136, 180, 0);
+            Vector3 position = new Vector3(136, 180, 0);
             if(side == 1)
             {
-                tmp.x = 144;
+                position.x = 144;
             }
-            nowEmote[side].transform.localPosition = tmp;
+            nowEmote[side].transform.localPosition = position;
         }
     }
 

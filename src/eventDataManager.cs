@@ -88,11 +88,11 @@ public class eventDataManager : MonoBehaviour
             bachan.isStoryStop = true;
         }
 
-        GameObject EventManager = Instantiate(eventManagerPrefab);
-        GameObject Canvas = GameObject.Find("Canvas");
-        EventManager.transform.SetParent(Canvas.transform, false);
+        GameObject eventManagerObj = Instantiate(eventManagerPrefab);
+        GameObject canvas = GameObject.Find("Canvas");
+        eventManagerObj.transform.SetParent(canvas.transform, false);
 
-        EventManager em = EventManager.GetComponent<EventManager>();
+        EventManager em = eventManagerObj.GetComponent<EventManager>();
 
         if (scriptManager.eventDataManagerScript.isNew(charID, eventID))
         {
@@ -294,7 +294,7 @@ public class eventDataManager : MonoBehaviour
 
     //----------
 
-    private bool isSubStoryAllOepn()
+    private bool isSubStoryAllOpen()
     {
         for (int i = 0; i < mainStoryID; ++i)
         {
@@ -529,15 +529,15 @@ public class eventDataManager : MonoBehaviour
             if (i >= 2)//NPCだけ
             {
                 string path = "Data/eventData" + (i-1).ToString();
-                Entity_eventData1 taikendaAdmin = Resources.Load(path) as Entity_eventData1;
+                Entity_eventData1 talkData = Resources.Load(path) as Entity_eventData1;
 
-                for (int read = 0; read < taikendaAdmin.param.Count; read++)
+                for (int read = 0; read < talkData.param.Count; read++)
                 {
                     TALKDATA newTalk = new TALKDATA();
-                    newTalk.eventID = (int)taikendaAdmin.param[read].eventID - 1;
-                    newTalk.face = taikendaAdmin.param[read].face;
-                    newTalk.talker = taikendaAdmin.param[read].talker;
-                    newTalk.message = taikendaAdmin.param[read].message;
+                    newTalk.eventID = (int)talkData.param[read].eventID - 1;
+                    newTalk.face = talkData.param[read].face;
+                    newTalk.talker = talkData.param[read].talker;
+                    newTalk.message = talkData.param[read].message;
 
                     eventData[i].talks.Add(newTalk);
                 }

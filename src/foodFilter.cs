@@ -28,13 +28,13 @@ public class foodFilter : MonoBehaviour {
             content.GetComponent<foodListContent>().SetFoodFilter(type);
 
             // フィルタボタンの状態を更新する
-            GameObject[] Array = GameObject.FindGameObjectsWithTag("foodFilter");
+            GameObject[] filters = GameObject.FindGameObjectsWithTag("foodFilter");
 
-            foreach (GameObject foo in Array)
+            foreach (GameObject filter in filters)
             {
-                if (foo.name != this.gameObject.name)
+                if (filter.name != this.gameObject.name)
                 {
-                    foo.SendMessage("SetOnOff", false);
+                    filter.SendMessage("SetOnOff", false);
                 }
             }
         }

@@ -59,9 +59,9 @@ public class foodListContent : MonoBehaviour {
         }
     }
 
-    public void SetFoodFilter(foodManager.FOODTYPE fliterType)
+    public void SetFoodFilter(foodManager.FOODTYPE filterType)
     {
-        type = fliterType;
+        type = filterType;
         Reset();
     }
 

@@ -113,12 +113,12 @@ public class foodStock : MonoBehaviour {
 			}
 			else
 			{
-				GameObject obj01 = Instantiate (greenButton);
+				GameObject greenButtonObj = Instantiate (greenButton);
 
-				obj01.transform.SetParent (GameObject.Find ("Canvas/AnNiuParent").transform, false);
+				greenButtonObj.transform.SetParent (GameObject.Find ("Canvas/AnNiuParent").transform, false);
 
-				obj01.GetComponent<MyTest01> ().obj = gameObject;
-				obj01.GetComponent<MyTest01> ().index = foodID;
+				greenButtonObj.GetComponent<MyTest01> ().obj = gameObject;
+				greenButtonObj.GetComponent<MyTest01> ().index = foodID;
 			}
 
 		}
@@ -130,12 +130,12 @@ public class foodStock : MonoBehaviour {
 			}
 			else
 			{
-				GameObject obj01 = Instantiate (greenButton);
+				GameObject greenButtonObj = Instantiate (greenButton);
 
-				obj01.transform.SetParent (GameObject.Find ("Canvas").transform, false);
+				greenButtonObj.transform.SetParent (GameObject.Find ("Canvas").transform, false);
 
-				obj01.GetComponent<MyTest01> ().obj = gameObject;
-				obj01.GetComponent<MyTest01> ().index = foodID;
+				greenButtonObj.GetComponent<MyTest01> ().obj = gameObject;
+				greenButtonObj.GetComponent<MyTest01> ().index = foodID;
 			}
 		}
 

@@ -142,21 +142,21 @@ public class foodStockManager : MonoBehaviour {
 		GameObject obj = GameObject.Find ("foodTimer");
 		if (obj != null) {
 			for (int i = 0; i < obj.GetComponent<foodTimer> ().GetStackNum (); i++) {
-				int tmp = obj.GetComponent<foodTimer> ().GetFoodID (i);
-				bool flag = true;
+				int cookFoodID = obj.GetComponent<foodTimer> ().GetFoodID (i);
+				bool needSlot = true;
 				for (int j = 0; j < GetStockMax (); j++) {
-					if (flag) {
-						if (foodIDs [j] == tmp && foodNums [j] + scriptManager.foodManagerScript.GetNumPerCook (tmp) < 99) {
-							flag = false;
-							foodNums [j] += scriptManager.foodManagerScript.GetNumPerCook (tmp);
+					if (needSlot) {
+						if (foodIDs [j] == cookFoodID && foodNums [j] + scriptManager.foodManagerScript.GetNumPerCook (cookFoodID) < 99) {
+							needSlot = false;
+							foodNums [j] += scriptManager.foodManagerScript.GetNumPerCook (cookFoodID);
 						}
 					}
 				}
-				if (flag) {
+				if (needSlot) {
 					for (int j = 0; j < GetStockMax (); j++) {
 						if (foodIDs [j] == -1) {
-							foodIDs [j] = tmp;
-							foodNums [j] = scriptManager.foodManagerScript.GetNumPerCook (tmp);
+							foodIDs [j] = cookFoodID;
+							foodNums [j] = scriptManager.foodManagerScript.GetNumPerCook (cookFoodID);
 							break;
 						}
 					}
@@ -192,21 +192,21 @@ public class foodStockManager : MonoBehaviour {
 		GameObject obj = GameObject.Find ("foodTimer");
 		if (obj != null) {
 			for (int i = 0; i < obj.GetComponent<foodTimer> ().GetStackNum (); i++) {
-				int tmp = obj.GetComponent<foodTimer> ().GetFoodID (i);
-				bool flag = true;
+				int cookFoodID = obj.GetComponent<foodTimer> ().GetFoodID (i);
+				bool needSlot = true;
 				for (int j = 0; j < GetStockMax (); j++) {
-					if (flag) {
-						if (foodIDs [j] == tmp && foodNums [j] + scriptManager.foodManagerScript.GetNumPerCook (tmp) < 99) {
-							flag = false;
-							foodNums [j] += scriptManager.foodManagerScript.GetNumPerCook (tmp);
+					if (needSlot) {
+						if (foodIDs [j] == cookFoodID && foodNums [j] + scriptManager.foodManagerScript.GetNumPerCook (cookFoodID) < 99) {
+							needSlot = false;
+							foodNums [j] += scriptManager.foodManagerScript.GetNumPerCook (cookFoodID);
 						}
 					}
 				}
-				if (flag) {
+				if (needSlot) {
 					for (int j = 0; j < GetStockMax (); j++) {
 						if (foodIDs [j] == -1) {
-							foodIDs [j] = tmp;
-							foodNums [j] = scriptManager.foodManagerScript.GetNumPerCook (tmp);
+							foodIDs [j] = cookFoodID;
+							foodNums [j] = scriptManager.foodManagerScript.GetNumPerCook (cookFoodID);
 							break;
 						}
 					}
@@ -306,25 +306,25 @@ public class foodStockManager : MonoBehaviour {
 		script.Init ();
 		for(int i = 0; i < GetStockMax(); i++){
 			if (stockObjList[i] != null) {
-				foodStock script2 = stockObjList [i].GetComponent<foodStock> ();
-				bool flag = false;
+				foodStock stock = stockObjList [i].GetComponent<foodStock> ();
+				bool isMatch = false;
 				if (foodCategory != 2) {
-					if (scriptManager.foodManagerScript.GetType (script2.foodID) == foodCategory) {
-						flag = true;
+					if (scriptManager.foodManagerScript.GetType (stock.foodID) == foodCategory) {
+						isMatch = true;
 					}
 				} else {
-					if (scriptManager.foodManagerScript.GetType (script2.foodID) != 0 &&
-					    scriptManager.foodManagerScript.GetType (script2.foodID) != 1) {
-						flag = true;
+					if (scriptManager.foodManagerScript.GetType (stock.foodID) != 0 &&
+					    scriptManager.foodManagerScript.GetType (stock.foodID) != 1) {
+						isMatch = true;
 					}
 				}
 				if (param.isChild) {
-					if (scriptManager.foodManagerScript.GetType (script2.foodID) == 4) {
-						flag = false;
+					if (scriptManager.foodManagerScript.GetType (stock.foodID) == 4) {
+						isMatch = false;
 					}
 				}
-				if (flag && !isAlreadyOrder(script2.foodID, orderFoodList) && script2.canOrder ()) {
-					script.Add (script2.foodID, 1);
+				if (isMatch && !isAlreadyOrder(stock.foodID, orderFoodList) && stock.canOrder ()) {
+					script.Add (stock.foodID, 1);
 				}
 			}
 		}
@@ -342,12 +342,12 @@ public class foodStockManager : MonoBehaviour {
 		int needFoodID = scriptManager.customerManagerScript.GetNeedFood (param.ID); 
 		for(int i = 0; i < GetStockMax(); i++){
 			if (stockObjList[i] != null) {
-				foodStock script2 = stockObjList [i].GetComponent<foodStock> ();
+				foodStock stock = stockObjList [i].GetComponent<foodStock> ();
 				if (Debug.isDebugBuild && stockObjList [i]) {
-					Debug.Log ("Stock : " + script2.foodID);
+					Debug.Log ("Stock : " + stock.foodID);
 				}
-				if (needFoodID == script2.foodID && !isAlreadyOrder (script2.foodID, orderFoodList) && script2.canOrder ()) {
-					script.Add (script2.foodID, 1);
+				if (needFoodID == stock.foodID && !isAlreadyOrder (stock.foodID, orderFoodList) && stock.canOrder ()) {
+					script.Add (stock.foodID, 1);
 				}
 			}
 		}
@@ -359,10 +359,10 @@ public class foodStockManager : MonoBehaviour {
 		script.Init ();
 		for(int i = 0; i < GetStockMax(); i++){
 			if (stockObjList [i] != null) {
-				foodStock script2 = stockObjList [i].GetComponent<foodStock> ();
+				foodStock stock = stockObjList [i].GetComponent<foodStock> ();
 				for (int j = 0; j < customerManager.FAVMAX; j++) {
-					if (param.favFood [j] == script2.foodID && !isAlreadyOrder (script2.foodID, orderFoodList) && script2.canOrder ()) {
-						script.Add (script2.foodID, 1); 
+					if (param.favFood [j] == stock.foodID && !isAlreadyOrder (stock.foodID, orderFoodList) && stock.canOrder ()) {
+						script.Add (stock.foodID, 1); 
 					}
 				}
 			}

@@ -600,9 +600,9 @@ public class gameManager : MonoBehaviour {
 	public GameObject my_image;
 	public Text MYtext;
 	int CD=300;
-	float a=0;
+	float remainTime=0;
 
-	int my_text=0;
+	int remainSec=0;
 	int min=0;
 	int sec=0;
 
@@ -611,8 +611,8 @@ public class gameManager : MonoBehaviour {
 
 
 		scriptManager.soundManagerScript.PlaySE(SoundManager.SE.BUTTON_OK);
-		a=GetCD();
-		if(a<=0){
+		remainTime=GetCD();
+		if(remainTime<=0){
 
 
 			popup.SetActive(true);
@@ -635,19 +635,19 @@ public class gameManager : MonoBehaviour {
 	//抽中CD
 	void MyCDController(){
 
-		my_text=(int)(a-=Time.deltaTime);
-		min=my_text/60;
-		sec=my_text%60;
+		remainSec=(int)(remainTime-=Time.deltaTime);
+		min=remainSec/60;
+		sec=remainSec%60;
 		MYtext.text="还剩余"+min+":"+sec;
 
 		if(sec<=9){
 			MYtext.text="还剩余"+min+":0"+sec;
 		}
 
-		if(my_text<=0){
+		if(remainSec<=0){
 
 			MYtext.text="可以进行抽奖了";
-			my_text=0;
+			remainSec=0;
 		}
 	}
 
@@ -819,23 +819,23 @@ public class gameManager : MonoBehaviour {
 			CloseAward ();
 		}
 		if (index > 35 && index <= 47) {
-			GameObject info = Instantiate( coinGeneratePrefab );
-			info.GetComponent<MoneyCoinGenerate> ().MyCoin (8);
+			GameObject coinGenerate = Instantiate( coinGeneratePrefab );
+			coinGenerate.GetComponent<MoneyCoinGenerate> ().MyCoin (8);
 			CloseAward ();
 		}
 		if (index > 47 && index <= 57) {
-			GameObject info = Instantiate( coinGeneratePrefab );
-			info.GetComponent<MoneyCoinGenerate> ().MyCoin (20);
+			GameObject coinGenerate = Instantiate( coinGeneratePrefab );
+			coinGenerate.GetComponent<MoneyCoinGenerate> ().MyCoin (20);
 			CloseAward ();
 		}
 		if (index > 57 && index <= 62) {
-			GameObject info = Instantiate( coinGeneratePrefab );
-			info.GetComponent<MoneyCoinGenerate> ().MyCoin (32);
+			GameObject coinGenerate = Instantiate( coinGeneratePrefab );
+			coinGenerate.GetComponent<MoneyCoinGenerate> ().MyCoin (32);
 			CloseAward ();
 		}
 		if (index > 62 && index <= 67) {
-			GameObject info = Instantiate( coinGeneratePrefab );
-			info.GetComponent<MoneyCoinGenerate> ().MyCoin (40);
+			GameObject coinGenerate = Instantiate( coinGeneratePrefab );
+			coinGenerate.GetComponent<MoneyCoinGenerate> ().MyCoin (40);
 			CloseAward ();
 		}
 		if (index > 67 && index <= 77) {
@@ -875,32 +875,32 @@ public class gameManager : MonoBehaviour {
 
 	//体力抽奖冷却时间
 	public int GetCD(){
-		int y=System.DateTime.Now.Year;
-		int m=System.DateTime.Now.Month;
-		int k=PlayerPrefs.GetInt ("saveY01");
-		int km= PlayerPrefs.GetInt ("saveM01");
+		int year=System.DateTime.Now.Year;
+		int month=System.DateTime.Now.Month;
+		int saveY=PlayerPrefs.GetInt ("saveY01");
+		int saveM= PlayerPrefs.GetInt ("saveM01");
 	
-		if (y > k) {
+		if (year > saveY) {
 
 			return 0;
 		}
-		if (y == k) {
+		if (year == saveY) {
 
-			if (m > km) {
+			if (month > saveM) {
 
 				return 0;
 			}
-			if (m == km) {
+			if (month == saveM) {
 
 				return GetNowS ();
 			}
-			if (m < km) {
+			if (month < saveM) {
 
 				return CD;
 			}
 		}
 
-		if (y < k) {
+		if (year < saveY) {
 
 			return CD;
 		}

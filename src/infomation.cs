@@ -30,7 +30,7 @@ public class infomation : MonoBehaviour {
         fadeOut();
  	}
 
-    void OnCOmplete()
+    void OnComplete()
     {
         isFade = true;
     }
@@ -61,7 +61,7 @@ public class infomation : MonoBehaviour {
         isDisplay = true;
         RectTransform rect = GetComponent<RectTransform>();
         Vector2 pos = rect.anchoredPosition;
-        rect.DOLocalMoveY(pos.y + offsetY, moveTime).OnComplete(OnCOmplete);
+        rect.DOLocalMoveY(pos.y + offsetY, moveTime).OnComplete(OnComplete);
     }
 
     public void SetText(string msg)

@@ -47,16 +47,16 @@ public class weekManager : MonoBehaviour {
 	
 	private void DayChange()
 	{
-		int num = (int)nowDay;
-		num++;
-		if( num >= WEEK_DAY )
+		int dayIndex = (int)nowDay;
+		dayIndex++;
+		if( dayIndex >= WEEK_DAY )
 		{
-			num = 0;
+			dayIndex = 0;
 		}
 		
-		dayProgressNum[num]++;
+		dayProgressNum[dayIndex]++;
 		
-		nowDay = (DAY)num;
+		nowDay = (DAY)dayIndex;
 		GameObject.Find( "dayText" ).SendMessage( "SetText", weekString[( int )nowDay] );
 	}
 

@@ -117,13 +117,13 @@ public class zukanDetail : MonoBehaviour
 
 		for( int i = 0; i < favFoodMax; i++ )
 		{
-			int draw = scriptManager.customerManagerScript.GetFavFood(customerID, i);
+			int favFoodID = scriptManager.customerManagerScript.GetFavFood(customerID, i);
 			// A slot of -1 hides that row's text and image; a filled slot shows the food's name
 			// and texture.
-			if( draw != -1 )
+			if( favFoodID != -1 )
 			{
 				favFoodText[i].text = scriptManager.foodManagerScript.foodParam[scriptManager.customerManagerScript.GetFavFood(customerID, i)].name;
-				Texture2D foodTexture = scriptManager.foodManagerScript.GetTexture( draw );
+				Texture2D foodTexture = scriptManager.foodManagerScript.GetTexture( favFoodID );
 				favFoodImage[i].sprite = Sprite.Create( foodTexture, new Rect( 0, 0, 128, 128 ), new Vector2( 0, 1), 1.0f );
 			}
 			else
@@ -180,9 +180,9 @@ public class zukanDetail : MonoBehaviour
 	{
 		// Places the reward card under the scene's Canvas, keeping its local layout
 		// (worldPositionStays is false), and gives it this panel's customer id.
-		GameObject tpObj = Instantiate (this.tanzakuDetail);
-		tpObj.transform.SetParent (GameObject.Find("Canvas").transform, false);
-		tpObj.GetComponent<tanzakuDetail>().Init(customerID);
+		GameObject tanzaku = Instantiate (this.tanzakuDetail);
+		tanzaku.transform.SetParent (GameObject.Find("Canvas").transform, false);
+		tanzaku.GetComponent<tanzakuDetail>().Init(customerID);
 	}
 	public void showTanzakuIcon()
 	{

@@ -82,10 +82,10 @@ public class zukan_customer : MonoBehaviour
 		circle.fillAmount = per;
 
 		GameObject infoButton = null;
-		Transform tmp = transform.Find("infoButton");
-		if( tmp != null )
+		Transform infoButtonTransform = transform.Find("infoButton");
+		if( infoButtonTransform != null )
 		{
-			infoButton = tmp.gameObject;
+			infoButton = infoButtonTransform.gameObject;
 		}
 		if( infoButton != null )
 		{
@@ -110,17 +110,17 @@ public class zukan_customer : MonoBehaviour
 	}
 	public void SetCharaNewMark(  )
 	{
-		bool isNewTmp = false;
+		bool isNewEvent = false;
 		// Scans event indices 0 to 9 and stops at the first event marked new.
 		for( int i = 0; i < customerManager.EVENTMAX; i++)
 		{
 			if( scriptManager.eventDataManagerScript.isNew( customerID, i ) )
 			{
-				isNewTmp = scriptManager.eventDataManagerScript.isNew( customerID, i );
+				isNewEvent = scriptManager.eventDataManagerScript.isNew( customerID, i );
 				break;
 			}
 		}
-		if( isNewTmp   || scriptManager.customerManagerScript.isNew( customerID ) )
+		if( isNewEvent   || scriptManager.customerManagerScript.isNew( customerID ) )
 		{
 			newMark.SetActive( true );
 		}

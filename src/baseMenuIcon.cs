@@ -80,7 +80,7 @@ public class baseMenuIcon : MonoBehaviour {
 		Vector3 adjustScale = new Vector3 (1.0f, 1.0f, 1.0f);
 		GameObject parentObj = GameObject.Find("window");
 		GameObject setObj = Instantiate (openWindow);
-		setObj.gameObject.transform.parent = parentObj.transform;
+		setObj.transform.parent = parentObj.transform;
 		setObj.transform.localPosition = adjustPos;
 		setObj.transform.localScale = adjustScale;
     }

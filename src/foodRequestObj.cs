@@ -43,7 +43,7 @@ public class foodRequestObj : MonoBehaviour {
 		// orderFix SE
 		GameObject.Find("SoundManager").SendMessage("PlaySE",SoundManager.SE.ORDER_FIX);
 
-		baseCustomer script = gameObject.transform.parent.transform.parent.gameObject.GetComponent<baseCustomer> ();
+		baseCustomer script = gameObject.transform.parent.parent.gameObject.GetComponent<baseCustomer> ();
 		int index = script.GetFoodIndex (id);
 		script.isSitEat = true;
 
@@ -54,7 +54,7 @@ public class foodRequestObj : MonoBehaviour {
 		positionName += (index+1).ToString();
 
 		GameObject positionObj = GameObject.Find (positionName);
-		scriptManager.foodManagerScript.SetTableFood(positionObj, id, gameObject.transform.parent.transform.parent.gameObject, false, 0);
+		scriptManager.foodManagerScript.SetTableFood(positionObj, id, gameObject.transform.parent.parent.gameObject, false, 0);
 		transform.parent.SendMessage ("DeleteRequest", id);
 
 		// tutorial

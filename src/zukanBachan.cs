@@ -24,7 +24,7 @@ public class zukanBachan : MonoBehaviour {
 		scriptManager.soundManagerScript.PlaySE( SoundManager.SE.BUTTON_OK );
 		GameObject story = Instantiate(storyDetail);
 		GameObject parent = GameObject.Find("Canvas");
-		story.gameObject.transform.parent = parent.transform;
+		story.transform.parent = parent.transform;
 	}
 
 	//Newマークがついているかどうかをセットする

@@ -163,7 +163,7 @@ public class zukan_customer : MonoBehaviour
 		GameObject obj = Instantiate (this.zukanDetail);
 		GameObject canvas = GameObject.Find ("Canvas");
 		// Assigning parent directly keeps the panel's world position from instantiation.
-		obj.gameObject.transform.parent = canvas.transform;
+		obj.transform.parent = canvas.transform;
 		obj.SendMessage("SetDetail",customerID);
 		// Clears the customer's new flag after the panel is filled, then recomputes the mark,
 		// since new events can still keep it on.

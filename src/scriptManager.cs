@@ -2,42 +2,42 @@ using UnityEngine;
 
 public class scriptManager : MonoBehaviour {
 
-	private static gameManager gameManagerScriptChache = null;
-	private static buildManager buildManagerScriptChache = null;
-	private static foodManager foodManagerScriptChache = null;
-	private static foodStockManager foodStockManagerScriptChache = null;
-	private static cookPointManager cookPointManagerScriptChace = null;
-	private static customerManager customerManagerScriptChache = null;
-	private static eventDataManager eventDataManagerScriptChache = null;
-	private static shopLvManager shopLvManagerChache = null;
-    private static Swipe SwipeScriptChache = null;
-	private static fontManager fontScriptChache = null;
-	private static SoundManager soundScriptChache = null;
-	private static effectManager effectScriptChache = null;
-	private static infomationManager infomationManagerChache = null;
-	private static tutorialManager tutorialManagerChache = null;
-	private static weekManager weekManagerChache = null;
-	private static ExecManager weekExecManagerChache = null;
-	private static TimeManager timeManagerChache = null;
-	private static ExecManager hpExecManagerChache = null;
-	private static AdMobMediationController AdMobMediationControllerChache = null;
-	private static localizeManager localizeManagerChache = null;
+	private static gameManager gameManagerScriptCache = null;
+	private static buildManager buildManagerScriptCache = null;
+	private static foodManager foodManagerScriptCache = null;
+	private static foodStockManager foodStockManagerScriptCache = null;
+	private static cookPointManager cookPointManagerScriptCache = null;
+	private static customerManager customerManagerScriptCache = null;
+	private static eventDataManager eventDataManagerScriptCache = null;
+	private static shopLvManager shopLvManagerCache = null;
+    private static Swipe SwipeScriptCache = null;
+	private static fontManager fontScriptCache = null;
+	private static SoundManager soundScriptCache = null;
+	private static effectManager effectScriptCache = null;
+	private static infomationManager infomationManagerCache = null;
+	private static tutorialManager tutorialManagerCache = null;
+	private static weekManager weekManagerCache = null;
+	private static ExecManager weekExecManagerCache = null;
+	private static TimeManager timeManagerCache = null;
+	private static ExecManager hpExecManagerCache = null;
+	private static AdMobMediationController AdMobMediationControllerCache = null;
+	private static localizeManager localizeManagerCache = null;
 
 	public static gameManager gameManagerScript
 	{
 		get
 		{
-			if(gameManagerScriptChache == null)
+			if(gameManagerScriptCache == null)
 			{
-				gameManagerScriptChache =  GameObject.Find("gameManager").GetComponent<gameManager>();
-				if(gameManagerScriptChache == null)
+				gameManagerScriptCache =  GameObject.Find("gameManager").GetComponent<gameManager>();
+				if(gameManagerScriptCache == null)
 				{
 					Debug.Log("gameManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 
-			return gameManagerScriptChache;
+			return gameManagerScriptCache;
 		}
 	}
 
@@ -45,17 +45,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(buildManagerScriptChache == null)
+			if(buildManagerScriptCache == null)
 			{
-				buildManagerScriptChache = GameObject.Find("buildManager").GetComponent<buildManager>();
-				if(buildManagerScriptChache == null)
+				buildManagerScriptCache = GameObject.Find("buildManager").GetComponent<buildManager>();
+				if(buildManagerScriptCache == null)
 				{
 					Debug.Log("buildManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 
-			return buildManagerScriptChache;
+			return buildManagerScriptCache;
 		}
 	}
 
@@ -63,17 +63,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(foodManagerScriptChache == null)
+			if(foodManagerScriptCache == null)
 			{
-				foodManagerScriptChache = GameObject.Find("foodManager").GetComponent<foodManager>();
-				if(foodManagerScriptChache == null)
+				foodManagerScriptCache = GameObject.Find("foodManager").GetComponent<foodManager>();
+				if(foodManagerScriptCache == null)
 				{
 					Debug.Log("foodManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 
-			return foodManagerScriptChache;
+			return foodManagerScriptCache;
 		}
 	}
 
@@ -81,17 +81,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(foodStockManagerScriptChache == null)
+			if(foodStockManagerScriptCache == null)
 			{
-				foodStockManagerScriptChache = GameObject.Find("foodStockManager").GetComponent<foodStockManager>();
-				if(foodStockManagerScriptChache == null)
+				foodStockManagerScriptCache = GameObject.Find("foodStockManager").GetComponent<foodStockManager>();
+				if(foodStockManagerScriptCache == null)
 				{
 					Debug.Log("foodStockManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 			
-			return foodStockManagerScriptChache;
+			return foodStockManagerScriptCache;
 		}
 	}
 
@@ -99,17 +99,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(cookPointManagerScriptChace == null)
+			if(cookPointManagerScriptCache == null)
 			{
-				cookPointManagerScriptChace = GameObject.Find("cookPointManager").GetComponent<cookPointManager>();
-				if(cookPointManagerScriptChace == null)
+				cookPointManagerScriptCache = GameObject.Find("cookPointManager").GetComponent<cookPointManager>();
+				if(cookPointManagerScriptCache == null)
 				{
 					Debug.Log("cookPointManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 			
-			return cookPointManagerScriptChace;
+			return cookPointManagerScriptCache;
 		}
 	}
 
@@ -117,17 +117,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(customerManagerScriptChache == null)
+			if(customerManagerScriptCache == null)
 			{
-				customerManagerScriptChache = GameObject.Find("customerManager").GetComponent<customerManager>();
-				if(customerManagerScriptChache == null)
+				customerManagerScriptCache = GameObject.Find("customerManager").GetComponent<customerManager>();
+				if(customerManagerScriptCache == null)
 				{
 					Debug.Log("customerManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 
-			return customerManagerScriptChache;
+			return customerManagerScriptCache;
 		}
 	}
 
@@ -135,17 +135,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(eventDataManagerScriptChache == null)
+			if(eventDataManagerScriptCache == null)
 			{
-				eventDataManagerScriptChache = GameObject.Find("eventDataManager").GetComponent<eventDataManager>();
-				if(eventDataManagerScriptChache == null)
+				eventDataManagerScriptCache = GameObject.Find("eventDataManager").GetComponent<eventDataManager>();
+				if(eventDataManagerScriptCache == null)
 				{
 					Debug.Log("eventDataManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 			
-			return eventDataManagerScriptChache;
+			return eventDataManagerScriptCache;
 		}
 	}
 
@@ -153,17 +153,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(shopLvManagerChache == null)
+			if(shopLvManagerCache == null)
 			{
-				shopLvManagerChache = GameObject.Find("shopLvManager").GetComponent<shopLvManager>();
-				if(shopLvManagerChache == null)
+				shopLvManagerCache = GameObject.Find("shopLvManager").GetComponent<shopLvManager>();
+				if(shopLvManagerCache == null)
 				{
 					Debug.Log("shopLvManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 			
-			return shopLvManagerChache;
+			return shopLvManagerCache;
 		}
 	}
 
@@ -171,17 +171,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(SwipeScriptChache == null)
+			if(SwipeScriptCache == null)
 			{
-				SwipeScriptChache =  GameObject.Find("InputManager").GetComponent<Swipe>();
-				if(SwipeScriptChache == null)
+				SwipeScriptCache =  GameObject.Find("InputManager").GetComponent<Swipe>();
+				if(SwipeScriptCache == null)
 				{
 					Debug.Log("InputManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 			
-			return SwipeScriptChache;
+			return SwipeScriptCache;
 		}
 	}
 	
@@ -189,17 +189,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(fontScriptChache == null)
+			if(fontScriptCache == null)
 			{
-				fontScriptChache = GameObject.Find("fontManager").GetComponent<fontManager>();
-				if(fontScriptChache == null)
+				fontScriptCache = GameObject.Find("fontManager").GetComponent<fontManager>();
+				if(fontScriptCache == null)
 				{
 					Debug.Log("fontManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 
-			return fontScriptChache;
+			return fontScriptCache;
 		}
 	}
 
@@ -207,17 +207,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(soundScriptChache == null)
+			if(soundScriptCache == null)
 			{
-				soundScriptChache = GameObject.Find("SoundManager").GetComponent<SoundManager>();
-				if(soundScriptChache == null)
+				soundScriptCache = GameObject.Find("SoundManager").GetComponent<SoundManager>();
+				if(soundScriptCache == null)
 				{
 					Debug.Log("SoundManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 
-			return soundScriptChache;
+			return soundScriptCache;
 		}
 	}
 
@@ -225,17 +225,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(effectScriptChache == null)
+			if(effectScriptCache == null)
 			{
-				effectScriptChache = GameObject.Find("effectManager").GetComponent<effectManager>();
-				if(effectScriptChache == null)
+				effectScriptCache = GameObject.Find("effectManager").GetComponent<effectManager>();
+				if(effectScriptCache == null)
 				{
 					Debug.Log("effectManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 			
-			return effectScriptChache;
+			return effectScriptCache;
 		}
 	}
 
@@ -243,17 +243,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(infomationManagerChache == null)
+			if(infomationManagerCache == null)
 			{
-				infomationManagerChache = GameObject.Find("infomationManager").GetComponent<infomationManager>();
-				if(infomationManagerChache == null)
+				infomationManagerCache = GameObject.Find("infomationManager").GetComponent<infomationManager>();
+				if(infomationManagerCache == null)
 				{
 					Debug.Log("infomationManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 			
-			return infomationManagerChache;
+			return infomationManagerCache;
 		}
 	}
 
@@ -261,17 +261,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(tutorialManagerChache == null)
+			if(tutorialManagerCache == null)
 			{
-				tutorialManagerChache = GameObject.Find("tutorialManager").GetComponent<tutorialManager>();
-				if(tutorialManagerChache == null)
+				tutorialManagerCache = GameObject.Find("tutorialManager").GetComponent<tutorialManager>();
+				if(tutorialManagerCache == null)
 				{
 					Debug.Log("tutorialManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 			
-			return tutorialManagerChache;
+			return tutorialManagerCache;
 		}
 	}
 
@@ -279,17 +279,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(weekManagerChache == null)
+			if(weekManagerCache == null)
 			{
-				weekManagerChache = GameObject.Find("weekManager").GetComponent<weekManager>();
-				if(weekManagerChache == null)
+				weekManagerCache = GameObject.Find("weekManager").GetComponent<weekManager>();
+				if(weekManagerCache == null)
 				{
 					Debug.Log("weekManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 			
-			return weekManagerChache;
+			return weekManagerCache;
 		}
 	}
 
@@ -297,17 +297,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(weekExecManagerChache == null)
+			if(weekExecManagerCache == null)
 			{
-				weekExecManagerChache = GameObject.Find("weekExecManager").GetComponent<ExecManager>();
-				if(weekExecManagerChache == null)
+				weekExecManagerCache = GameObject.Find("weekExecManager").GetComponent<ExecManager>();
+				if(weekExecManagerCache == null)
 				{
 					Debug.Log("weekExecManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 			
-			return weekExecManagerChache;
+			return weekExecManagerCache;
 		}
 	}
 
@@ -315,17 +315,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(timeManagerChache == null)
+			if(timeManagerCache == null)
 			{
-				timeManagerChache = GameObject.Find("TimeManager").GetComponent<TimeManager>();
-				if(timeManagerChache == null)
+				timeManagerCache = GameObject.Find("TimeManager").GetComponent<TimeManager>();
+				if(timeManagerCache == null)
 				{
 					Debug.Log("timeManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 			
-			return timeManagerChache;
+			return timeManagerCache;
 		}
 	}
 
@@ -333,17 +333,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(hpExecManagerChache == null)
+			if(hpExecManagerCache == null)
 			{
-				hpExecManagerChache = GameObject.Find("hpExecManager").GetComponent<ExecManager>();
-				if(hpExecManagerChache == null)
+				hpExecManagerCache = GameObject.Find("hpExecManager").GetComponent<ExecManager>();
+				if(hpExecManagerCache == null)
 				{
 					Debug.Log("hpExecManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 			
-			return hpExecManagerChache;
+			return hpExecManagerCache;
 		}
 	}
 
@@ -351,17 +351,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(AdMobMediationControllerChache == null)
+			if(AdMobMediationControllerCache == null)
 			{
-				AdMobMediationControllerChache = GameObject.Find("AdMobMediationController").GetComponent<AdMobMediationController>();
-				if(AdMobMediationControllerChache == null)
+				AdMobMediationControllerCache = GameObject.Find("AdMobMediationController").GetComponent<AdMobMediationController>();
+				if(AdMobMediationControllerCache == null)
 				{
 					Debug.Log("AdMobMediationControllerが見つかりません。");
 					Debug.Break();
 				}
 			}
 			
-			return AdMobMediationControllerChache;
+			return AdMobMediationControllerCache;
 		}
 	}
 
@@ -369,17 +369,17 @@ public class scriptManager : MonoBehaviour {
 	{
 		get
 		{
-			if(localizeManagerChache == null)
+			if(localizeManagerCache == null)
 			{
-				localizeManagerChache = GameObject.Find("localizeManager").GetComponent<localizeManager>();
-				if(localizeManagerChache == null)
+				localizeManagerCache = GameObject.Find("localizeManager").GetComponent<localizeManager>();
+				if(localizeManagerCache == null)
 				{
 					Debug.Log("localizeManagerが見つかりません。");
 					Debug.Break();
 				}
 			}
 			
-			return localizeManagerChache;
+			return localizeManagerCache;
 		}
 	}
 }

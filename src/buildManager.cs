@@ -143,11 +143,11 @@ public class buildManager : MonoBehaviour {
 			// assigned.
 			scriptManager.effectManagerScript.EntryAddBuildEffect (buildObj [id].transform.position);
 
-			GameObject buildInfomation = Instantiate (buildInfoUI);
+			GameObject info = Instantiate (buildInfoUI);
 			// addInfomation[id] is a localization key, not display text.
-			buildInfomation.GetComponent<buildInfomation> ().SetText (scriptManager.localizeManagerScript.GetString (addInfomation [id]));
+			info.GetComponent<buildInfomation> ().SetText (scriptManager.localizeManagerScript.GetString (addInfomation [id]));
 
-			buildInfomation.transform.SetParent (GameObject.Find ("Canvas").transform, false);
+			info.transform.SetParent (GameObject.Find ("Canvas").transform, false);
 		}
 
     }

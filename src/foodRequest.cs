@@ -40,7 +40,7 @@ public class foodRequest : MonoBehaviour {
 		for(int i = 0 ; i < requestNum; i++){
 
 			Vector3 requestPosition = transform.position;
-			Quaternion playerRotation = Quaternion.identity;
+			Quaternion requestRotation = Quaternion.identity;
 
 			switch (i) {
 			case 0:
@@ -50,16 +50,16 @@ public class foodRequest : MonoBehaviour {
 			case 1:
 				requestPosition.x -= 60.0f;
 				requestPosition.y += 100.0f;
-				playerRotation.eulerAngles = new Vector3 (0, 0, 60.0f);
+				requestRotation.eulerAngles = new Vector3 (0, 0, 60.0f);
 				break;
 			case 2:
 				requestPosition.x += 100.0f;
 				requestPosition.y += 20.0f;
-				playerRotation.eulerAngles = new Vector3 (0, 0, -60.0f);
+				requestRotation.eulerAngles = new Vector3 (0, 0, -60.0f);
 				break;
 			}
 
-			GameObject obj = Instantiate (requestObj, requestPosition, playerRotation);
+			GameObject obj = Instantiate (requestObj, requestPosition, requestRotation);
 			requestID [i] = id;
 			requestObjList [i] = obj;
 

@@ -476,12 +476,12 @@ public class gameManager : MonoBehaviour {
 		scriptManager.weekManagerScript.Save();						//ウィークマネージャー				
 		scriptManager.weekExecManagerScript.Save();						//ウィークマネージャー				
 
-		GameObject[] customer = GameObject.FindGameObjectsWithTag( "Customer" );
+		GameObject[] customers = GameObject.FindGameObjectsWithTag( "Customer" );
 
 		int cnt = 0;
-		foreach( GameObject objects in customer )
+		foreach( GameObject customerObj in customers )
 		{
-			objects.GetComponent<baseCustomer>().Save(cnt);
+			customerObj.GetComponent<baseCustomer>().Save(cnt);
 			++cnt;
 		}
 
@@ -538,13 +538,13 @@ public class gameManager : MonoBehaviour {
 			scriptManager.customerManagerScript.paramList[i].isInShop = false;
 		}
 		//存在する客だCustomerが登録されている席を登録する
-		GameObject[] customer = GameObject.FindGameObjectsWithTag( "Customer" );
-		foreach( GameObject objects in customer )
+		GameObject[] customers = GameObject.FindGameObjectsWithTag( "Customer" );
+		foreach( GameObject customerObj in customers )
 		{
-			if( objects.GetComponent<baseCustomer>().state != baseCustomer.STATE.OUT )
+			if( customerObj.GetComponent<baseCustomer>().state != baseCustomer.STATE.OUT )
 			{
-				scriptManager.customerManagerScript.ForceUsePlace( objects.GetComponent<baseCustomer>().placeIndex , objects.GetComponent<baseCustomer>().param.ID );
-				scriptManager.customerManagerScript.paramList[objects.GetComponent<baseCustomer>().param.ID].isInShop = true;
+				scriptManager.customerManagerScript.ForceUsePlace( customerObj.GetComponent<baseCustomer>().placeIndex , customerObj.GetComponent<baseCustomer>().param.ID );
+				scriptManager.customerManagerScript.paramList[customerObj.GetComponent<baseCustomer>().param.ID].isInShop = true;
 			}
 		}
 

@@ -30,7 +30,7 @@ public class buildManager : MonoBehaviour {
 		/// <summary>
 		/// Customer place IDs this upgrade opens; an entry of -1 is skipped.
 		/// </summary>
-		public int[] 	addSeat = new int[2];	//!< 使えるようになるお客様のID.
+		public int[] 	addSeat = new int[addSeatMax];	//!< 使えるようになるお客様のID.
 	};
 
 	public const	int	addSeatMax = 2;			//!< 設備で増えるお客様の最大数.

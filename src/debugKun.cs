@@ -21,7 +21,7 @@ public class DebugKun : MonoBehaviour {
     //所持金カンスト
     public void MoneyMax()
     {
-        scriptManager.gameManagerScript.AddMoney(9999999, false);
+        scriptManager.gameManagerScript.AddMoney(gameManager.MONEYMAX, false);
     }
 
     //建物カンスト

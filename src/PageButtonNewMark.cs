@@ -12,7 +12,7 @@ public class PageButtonNewMark : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		bool getBool = false;
+		bool hasNew = false;
 
 		switch (myPageIndex) {
 		case 0:
@@ -20,7 +20,7 @@ public class PageButtonNewMark : MonoBehaviour {
 			for(int i = 0; i < 14; i++) {
 				if (scriptManager.eventDataManagerScript.isNew (8, i) == true) {
 					//新着あり状態
-					getBool = scriptManager.eventDataManagerScript.isNew (8, i);
+					hasNew = scriptManager.eventDataManagerScript.isNew (8, i);
 					break;
 				} 
 			}
@@ -31,13 +31,13 @@ public class PageButtonNewMark : MonoBehaviour {
 			//特定のお客様のうち、新着があるかどうか
 			for (int i = 0; i < customerId.Length; i++) {
 				if (scriptManager.customerManagerScript.isNew (customerId [i])) {
-					getBool = true;
+					hasNew = true;
 					break;
 				} else {
 					for (int j = 0; j < customerManager.EVENTMAX; j++) {
 						if (scriptManager.eventDataManagerScript.isNew (customerId [i] - 2, j) == true) {
 							//新着あり状態
-							getBool = true;
+							hasNew = true;
 							break;
 						} 	
 					}
@@ -47,6 +47,6 @@ public class PageButtonNewMark : MonoBehaviour {
 			break;
 		}
 
-		newMark.SetActive (getBool);
+		newMark.SetActive (hasNew);
 	}
 }
